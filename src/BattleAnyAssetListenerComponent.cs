@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using Entitas.CodeGeneration.Attributes;
+
+[Entitas.CodeGeneration.Attributes.DontGenerate(false)]
+public sealed class BattleAnyAssetListenerComponent : Entitas.IComponent
+{
+    /// <summary>
+    /// Subscribers told when any battle asset changes; null until a list is assigned.
+    /// </summary>
+    public System.Collections.Generic.List<IBattleAnyAssetListener> value;
+}

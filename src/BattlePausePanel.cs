@@ -1,0 +1,58 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class BattlePausePanel : Sources.Mono.Views.Ui.BasePopupPanel
+{
+    public RawImage songImage;
+    public Text nameText;
+    public Text authorText;
+    private UiEntity _uiEntity;
+
+    public override void RefreshView(Contexts contexts, Entitas.IEntity entity)
+    {
+        base.RefreshView(contexts, entity);
+        _uiEntity = entity as UiEntity;
+
+        var songId = _contexts.battle.playSongId.value;
+        // A missing song entity makes the member access below throw.
+        var songEntity = _contexts.songLib.GetEntityWithSongId(songId);
+        var name = Services.Config.GetSongName(songEntity.name.value);
+        nameText.text = name;
+        authorText.text = songEntity.author.value;
+        SetSongImage(songEntity, songImage);
+    }
+
+    private void SetSongImage(SongLibEntity e, RawImage img)
+    {
+        // While the panel is inactive no image request is made and the image keeps its old
+        // content.
+        if (!isActiveAndEnabled)
+        {
+            return;
+        }
+        var  option = new UnityImageLoader.DisplayOption.Builder();
+        option.loadingImagePath = "Textures/shouye_lb_mr_fm";
+        option.loadErrorImagePath = "Textures/shouye_lb_mr_fm";
+        UnityImageLoader.ImageLoader.GetInstance().Display(img, e.picture.value, option.Build());
+    }
+
+    public void OnContinue()
+    {
+        SoundPlayer.Instance.ButtonClose();
+        _uiEntity.isDestroyed = true;
+        // Calls ContinueGame on this object and every ancestor that has it.
+        transform.SendMessageUpwards("ContinueGame");
+    }
+    public void OnRetry()
+    {
+        SoundPlayer.Instance.ButtonClose();
+        _uiEntity.isDestroyed = true;
+        // Once play time is above zero, retry goes through the result state; at zero it only
+        // resumes.
+        if (Services.Battle.GetCurTime() > 0){
+			_contexts.battle.ReplaceBattleState(BattleStateComponent.State.Result);
+        } else {
+            transform.SendMessageUpwards("ContinueGame");
+		}
+    }
+}

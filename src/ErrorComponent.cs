@@ -1,0 +1,11 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+/// <summary>
+/// Belongs to the Debug context; many entities can each carry a message.
+/// </summary>
+[Debug]
+public class ErrorComponent : IComponent
+{
+	public string message;
+}

@@ -1,0 +1,7 @@
+namespace LanvoVan.Scripts.NativeTool.Interface
+{
+    public interface INativeToolMgr
+    {
+        void Init();
+    }
+}

@@ -1,0 +1,11 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+/// <summary>
+/// Unique int amount held in the Battle context.
+/// </summary>
+[Battle, Unique]
+public class MoreHpComponent : IComponent
+{
+	public int value;
+}

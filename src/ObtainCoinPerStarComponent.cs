@@ -1,0 +1,11 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Config, Unique]
+public class ObtainCoinPerStarComponent:IComponent
+{
+    /// <summary>
+    /// Unique int in the Config context.
+    /// </summary>
+    public int value;
+}

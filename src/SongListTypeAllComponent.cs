@@ -1,0 +1,6 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[SongList]
+public class SongListTypeAllComponent : IComponent {
+}

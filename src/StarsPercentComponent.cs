@@ -1,0 +1,11 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[SongLib]
+public class StarsPercentComponent : IComponent
+{
+	/// <summary>
+	/// An int array; null is possible when it is not assigned.
+	/// </summary>
+	public int[] value;
+}

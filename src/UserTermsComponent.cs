@@ -1,0 +1,11 @@
+using Entitas;
+using Entitas.CodeGeneration.Attributes;
+
+[Config, Unique]
+public class UserTermsComponent : IComponent
+{
+    /// <summary>
+    /// Unique string in the Config context.
+    /// </summary>
+    public string value;
+}
