@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CYQ.Data;
 using CYQ.Data.Tool;
 using Entitas;
-using Sources.Services;
 using UnityEngine;
 
 public class AssetService: IAssetService

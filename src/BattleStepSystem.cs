@@ -312,7 +312,7 @@ public class BattleStepSystem : ReactiveSystem<BattleEntity>
         {
             _contexts.battle.ReplaceBattleState(BattleStateComponent.State.Playing);
         }
-        Services.Storage.Save("LastPlaySongId", songId);
+        Services.Storage.Save<string>("LastPlaySongId", songId);
         Services.Battle.StartBattle();
     }
 

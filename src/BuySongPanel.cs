@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Sources.Entitas;
 using UnityEngine;
 using Entitas;
 using DG.Tweening;
 using deVoid.Utils;
-using Sources.Controllers;
 using Sources.Mono.Utils;
 using Sources.Mono.Views.Ui;
-using Sources.Mono.Views.Ui.MusicLibrary;
 using UnityEngine.UI;
 using UnityImageLoader;
 using Camera = UnityEngine.Camera;

@@ -996,6 +996,50 @@ public sealed class ConfigContext : Context<ConfigEntity> {
         userTermsEntity.Destroy();
     }
 
+    public ConfigEntity vipCoinAdditionEntity {
+        get {
+            return this.GetGroup(ConfigMatcher.VipCoinAddition).GetSingleEntity();
+        }
+    }
+
+    public VipCoinAdditionComponent vipCoinAddition { 
+        get {
+            return vipCoinAdditionEntity.vipCoinAddition;
+        }
+    }
+    
+    public bool hasVipCoinAddition { 
+        get { 
+            return vipCoinAdditionEntity != null;
+        }
+    }
+
+    public ConfigEntity SetVipCoinAddition(int newValue) {
+        if (hasVipCoinAddition) {
+            throw new EntitasException("Could not set VipCoinAddition!\n" + this + " already has an entity with VipCoinAdditionComponent!",
+            "You should check if the context already has a vipCoinAdditionEntity before setting it or use context.ReplaceVipCoinAddition().");
+        }
+
+        var entity = CreateEntity();
+        entity.AddVipCoinAddition(newValue);
+
+        return entity;
+    }
+
+    public void ReplaceVipCoinAddition(int newValue) {
+        var entity = vipCoinAdditionEntity;
+
+        if (entity == null) {
+            entity = SetVipCoinAddition(newValue);
+        } else {
+            entity.ReplaceVipCoinAddition(newValue);
+        }
+    }
+
+    public void RemoveVipCoinAddition() {
+        vipCoinAdditionEntity.Destroy();
+    }
+
     public ConfigEntity vipDailyCoinEntity {
         get {
             return this.GetGroup(ConfigMatcher.VipDailyCoin).GetSingleEntity();
@@ -1197,7 +1241,7 @@ public sealed class ConfigContext : Context<ConfigEntity> {
     /// </summary>
     public ConfigContext()
         : base(
-            28,
+            29,
             0,
             new ContextInfo(
                 "Config",

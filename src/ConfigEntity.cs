@@ -605,6 +605,27 @@ public sealed class ConfigEntity : Entitas.Entity, IDestroyedEntity {
         RemoveComponent(ConfigComponentsLookup.UserTerms);
     }
 
+    public VipCoinAdditionComponent vipCoinAddition { get { return (VipCoinAdditionComponent)GetComponent(ConfigComponentsLookup.VipCoinAddition); } }
+    public bool hasVipCoinAddition { get { return HasComponent(ConfigComponentsLookup.VipCoinAddition); } }
+
+    public void AddVipCoinAddition(int newValue) {
+        var index = ConfigComponentsLookup.VipCoinAddition;
+        var component = (VipCoinAdditionComponent)CreateComponent(index, typeof(VipCoinAdditionComponent));
+        component.value = newValue;
+        AddComponent(index, component);
+    }
+
+    public void ReplaceVipCoinAddition(int newValue) {
+        var index = ConfigComponentsLookup.VipCoinAddition;
+        var component = (VipCoinAdditionComponent)CreateComponent(index, typeof(VipCoinAdditionComponent));
+        component.value = newValue;
+        ReplaceComponent(index, component);
+    }
+
+    public void RemoveVipCoinAddition() {
+        RemoveComponent(ConfigComponentsLookup.VipCoinAddition);
+    }
+
     public VipDailyCoinComponent vipDailyCoin { get { return (VipDailyCoinComponent)GetComponent(ConfigComponentsLookup.VipDailyCoin); } }
     public bool hasVipDailyCoin { get { return HasComponent(ConfigComponentsLookup.VipDailyCoin); } }
 

@@ -1,9 +1,202 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// Listener and component contracts for Entitas entities; entities expose Add, Replace and Remove
 /// for each component, and Has reports presence.
 /// </summary>
+public interface IActiveListener
+{
+    void OnActive(KeyEntity entity, bool value);
+}
+public interface IAdClosedListener
+{
+    void OnAdClosed(InputEntity entity, string adPlaceId);
+}
+public interface IAdRewardedListener
+{
+    void OnAdRewarded(InputEntity entity, string adPlaceId);
+}
+public interface IAnyBattleStateListener
+{
+    void OnAnyBattleState(BattleEntity entity, BattleStateComponent.State state);
+}
+public interface IAnyCoinAdTimesListener
+{
+    void OnAnyCoinAdTimes(UserStateEntity entity, int value);
+}
+public interface IAnyCoinListener
+{
+    void OnAnyCoin(UserStateEntity entity, int value);
+}
+public interface IAnyComboListener
+{
+    void OnAnyCombo(BattleEntity entity, int count, ComboType comboType);
+}
+public interface IAnyCurrentLangListener
+{
+    void OnAnyCurrentLang(UiEntity entity, string Lang);
+}
+public interface IAnyDoPurchaseListener
+{
+    void OnAnyDoPurchase(SongRecordEntity entity, int songIndex, string songId);
+}
+public interface IAnyDownloadProgressListener
+{
+    void OnAnyDownloadProgress(AssetEntity entity, float value);
+}
+public interface IAnyDownloadStatusListener
+{
+    void OnAnyDownloadStatus(AssetEntity entity, Status value);
+}
+public interface IAnyEnergyAdTimesListener
+{
+    void OnAnyEnergyAdTimes(UserStateEntity entity, long value);
+}
+public interface IAnyEnergyListener
+{
+    void OnAnyEnergy(UserStateEntity entity, int value);
+}
+public interface IAnyEnergyTimestampListener
+{
+    void OnAnyEnergyTimestamp(UserStateEntity entity, long value);
+}
+public interface IAnyGuideHandHideListener
+{
+    void OnAnyGuideHandHide(KeyEntity entity, List<int> Roads, int KeyIndex);
+}
+public interface IAnyGuideHandMoveListener
+{
+    void OnAnyGuideHandMove(KeyEntity entity, int Road, Vector3 DestPos, float Duration);
+}
+public interface IAnyGuideHandMoveXListener
+{
+    void OnAnyGuideHandMoveX(KeyEntity entity, int Road, float X, float Duration, System.Action OnComplete);
+}
+public interface IAnyGuideHandShowListener
+{
+    void OnAnyGuideHandShow(KeyEntity entity, List<int> Roads, int KeyIndex);
+}
+public interface IAnyKeyTouchedListener
+{
+    void OnAnyKeyTouched(KeyEntity entity, bool value);
+}
+public interface IAnyKeyWarningListener
+{
+    void OnAnyKeyWarning(KeyEntity entity);
+}
+public interface IAnyLoginListener
+{
+    void OnAnyLogin(LoginEntity entity);
+}
+public interface IAnyLoginRemovedListener
+{
+    void OnAnyLoginRemoved(LoginEntity entity);
+}
+public interface IAnyMainSongListUpdateListener
+{
+    void OnAnyMainSongListUpdate(UiEntity entity);
+}
+public interface IAnyMissListener
+{
+    void OnAnyMiss(BattleEntity entity, int count);
+}
+public interface IAnyObtainCoinListener
+{
+    void OnAnyObtainCoin(UserStateEntity entity, int oriCoinCount, int nowCoinCount, CoinChangeWay useCoinWay);
+}
+public interface IAnyPatchVersionListener
+{
+    void OnAnyPatchVersion(AssetEntity entity, long value);
+}
+public interface IAnyPlayerLifeListener
+{
+    void OnAnyPlayerLife(BattleEntity entity, float value, bool isAdd);
+}
+public interface IAnyProgressListener
+{
+    void OnAnyProgress(BattleEntity entity, float value);
+}
+public interface IAnyScoreListener
+{
+    void OnAnyScore(BattleEntity entity, int value);
+}
+public interface IAnySongRecordListener
+{
+    void OnAnySongRecord(SongRecordEntity entity, string songId, int score, int stars, bool isFavorited, bool isPurchased, bool hasPlayed, bool hasHpShowed);
+}
+public interface IAnyStarsListener
+{
+    void OnAnyStars(BattleEntity entity, int value);
+}
+public interface IAnyTotalPlayTimesListener
+{
+    void OnAnyTotalPlayTimes(UserStateEntity entity, int value);
+}
+public interface IAnyTotalStarsListener
+{
+    void OnAnyTotalStars(UserStateEntity entity, int value);
+}
+public interface IAnyUserAvatarListener
+{
+    void OnAnyUserAvatar(UserInfoEntity entity, string avatar);
+}
+public interface IAnyUserAvatarRemovedListener
+{
+    void OnAnyUserAvatarRemoved(UserInfoEntity entity);
+}
+public interface IAnyUserNameListener
+{
+    void OnAnyUserName(UserInfoEntity entity, string name);
+}
+public interface IAnyUserNameRemovedListener
+{
+    void OnAnyUserNameRemoved(UserInfoEntity entity);
+}
+public interface IAnyVideoLoadingListener
+{
+    void OnAnyVideoLoading(BattleEntity entity);
+}
+public interface IAnyVipListener
+{
+    void OnAnyVip(BillingEntity entity);
+}
+public interface IAnyVipRemovedListener
+{
+    void OnAnyVipRemoved(BillingEntity entity);
+}
+public interface IAssetEntity
+{
+    AssetComponent asset { get; }
+    bool hasAsset { get; }
+    void AddAsset(string newName);
+    void ReplaceAsset(string newName);
+    void RemoveAsset();
+}
+public interface IAudioListener
+{
+    void OnAudio(BattleEntity entity, string name);
+}
+public interface IAudioPlayingListener
+{
+    void OnAudioPlaying(BattleEntity entity, float time);
+}
+public interface IAudioPlayingRemovedListener
+{
+    void OnAudioPlayingRemoved(BattleEntity entity);
+}
+public interface IBattleAnyAssetListener
+{
+    void OnAnyAsset(BattleEntity entity, string name);
+}
+public interface IBattleDestroyedListener
+{
+    void OnDestroyed(BattleEntity entity);
+}
+public interface IBattlePositionListener
+{
+    void OnPosition(BattleEntity entity, Vector3 value);
+}
 public interface IBillingDestroyedListener
 {
     void OnDestroyed(BillingEntity entity);

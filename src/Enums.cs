@@ -1,6 +1,73 @@
 using UnityEngine;
 
 /// <summary>
+/// Steps of starting a battle, in the order BattleStepSystem runs them.
+/// </summary>
+public enum BattleStep
+{
+    ValidateSongId = 0,
+    CheckEnerge = 1,
+    CheckSongAssets = 2,
+    AddBattleUI = 3,
+    LoadAudio = 4,
+    LoadVideo = 5,
+    PrepareBattle = 6,
+    StartBattle = 7,
+}
+
+public enum BillingModelType
+{
+    SkuDetailModel = 0,
+    PurchaseModel = 1,
+}
+
+/// <summary>
+/// The value is the index of the cell prefab in the song list view; the collection list uses 0
+/// for every row.
+/// </summary>
+public enum CellType
+{
+    LvSongCellBody = 0,
+    LvSongCellHead = 1,
+    LvSongCellTail = 2,
+    PaidSongCell = 3,
+}
+
+public enum CoinChangeWay
+{
+    BattleReward = 0,
+    BuySong = 1,
+    CoinAd = 2,
+    ResultAd = 3,
+    LuckyBoxAd = 4,
+    DailyReward = 5,
+    LoginReward = 6,
+}
+
+/// <summary>
+/// The value is the score a hit earns, so a lower value is a worse rating and NONE is a miss.
+/// </summary>
+public enum ComboType
+{
+    NONE = 0,
+    GOOD = 1,
+    GREAT = 2,
+    PERFECT = 3,
+}
+
+public enum FileType
+{
+    DORMEZO = 0,
+    MP3 = 1,
+}
+
+public enum GameObjType
+{
+    FlyCoin = 0,
+    CoinEffect = 1,
+}
+
+/// <summary>
 /// Numeric values are likely stored in song data, so existing numbers must not be reassigned.
 /// </summary>
 public enum KeyType
@@ -47,6 +114,7 @@ public enum Shapes
     Wall = 0,
     HalfCircle = 1,
     Circle = 2,
+    Line = 3,
 }
 
 public enum SongType

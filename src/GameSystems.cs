@@ -55,6 +55,7 @@ public class GameSystems : Feature
         Add(new UserInfoEventSystems(contexts));
         Add(new LoginEventSystems(contexts));
         Add(new SongRecordEventSystems(contexts));
+        Add(new BillingEventSystems(contexts));
         Add(new UiEventSystems(contexts));
 
         // Placed after the event systems so messages raised during the frame are logged in that
@@ -70,6 +71,7 @@ public class GameSystems : Feature
         Add(new UiCleanupSystems(contexts));
         Add(new SongListCleanupSystems(contexts));
         Add(new SongLibCleanupSystems(contexts));
+        Add(new UserStateCleanupSystems(contexts));
         Add(new UserInfoCleanupSystems(contexts));
         Add(new SongRecordCleanupSystems(contexts));
     }

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Entitas;
 using Sources.Mono.Utils;
-using Sources.ExModel;
 using Sources.Mono;
 using System.Collections.Generic;
 using System;

@@ -14,6 +14,14 @@ public delegate void OnDownloadProgressDelegate(string url, long downloaded, lon
 public delegate void OnResponseDelegate(byte[] response, int statusCode, bool isSuccess, string url);
 
 /// <summary>
+/// Keeps the config tables up to date with the remote asset list.
+/// </summary>
+public interface IAssetService
+{
+    void CheckAssetConfigLastUpdate();
+    void LoadRemoteAssetConfig();
+}
+/// <summary>
 /// Battle clock and key bookkeeping; keys are added one by one and SortKeys orders them after
 /// loading.
 /// </summary>
@@ -143,4 +151,9 @@ public interface IViewController
     void InitializeView(Contexts contexts, Entitas.IEntity entity);
     void RefreshView(Contexts contexts, Entitas.IEntity entity);
     void DestroyView();
+}
+public interface IViewService
+{
+    GameObject LoadAsset(Contexts contexts, Entitas.IEntity entity, string assetName);
+    GameObject LoadUI(Contexts contexts, Entitas.IEntity entity, string assetName);
 }

@@ -1,9 +1,7 @@
-using Sources.Entitas;
 using UnityEngine;
 using Entitas;
 using DG.Tweening;
 using deVoid.Utils;
-using Sources.Controllers;
 using Sources.Mono.Utils;
 using UnityEngine.UI;
 using Toggle = UnityEngine.UI.Toggle;

@@ -5,7 +5,6 @@ using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 using Sources.Mono.Views.Ui.MainUI;
-using Sources.Models.Info;
 using DG.Tweening;
 using deVoid.Utils;
 using Debug = UnityEngine.Debug;

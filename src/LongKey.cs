@@ -2,11 +2,9 @@ using System;
 using UnityEngine;
 using Entitas;
 using DG.Tweening;
-using Services;
+using static Services;
 using Sources.Mono;
 using Sources.Mono.Utils;
-using Logic.Data;
-using Storage.Local;
 
 /// <summary>
 /// Hold note: the head slides along with the camera while held, the tail line shrinks to match, and

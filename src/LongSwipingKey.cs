@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using Entitas;
-using Services;
+using static Services;
 using Sources.Mono;
 using Sources.Mono.Utils;
-using Logic.Data;
-using Storage.Local;
 
 /// <summary>
 /// Long swipe: a chain of stars laid along a diagonal, collected in order as the finger moves over

@@ -1,6 +1,5 @@
 using System.Collections;
 using deVoid.Utils;
-using ET.Events;
 using Sources.Mono.Views.Ui.MainUI;
 using UnityEngine;
 using UnityEngine.Networking;

@@ -48,6 +48,6 @@ public class PatchAssetUpdateSystem : ReactiveSystem<AssetEntity>
         // ArrayFromJson.
         var json = string.Join(",", assetList);
         json = "[" + json + "]";
-        Services.Storage.Save("PatchAssetConfig", json);
+        Services.Storage.Save<string>("PatchAssetConfig", json);
     }
 }

@@ -8,11 +8,8 @@ using deVoid.Utils;
 using Entitas;
 using JetBrains.Annotations;
 using Newtonsoft.Json;
-using Services;
+using static Services;
 using Sources.Models.SongRank;
-using Sources.Mono.Modules.NotificationModule;
-using Sources.Mono.Modules.UpdateModule;
-using Sources.Mono.Scripts.Event;
 using Sources.Mono.Utils;
 using Sources.Mono.Views.Ui.ResultUI;
 using Sources.Mono.Widgets;
@@ -178,7 +175,7 @@ public class ResultPanel : UnityGameView, IEventListener
         particle.transform.localRotation = Quaternion.identity;
         _crownParticles.Add(particle);
 
-        var particleEvtDelegate = particle.AddComponent<ParticleSystemsStoppedCallback>();
+        var particleEvtDelegate = particle.AddComponent<ParticleSystemStoppedCallback>();
         var particleEvt = new UnityEvent();
         particleEvt.AddListener(OnCrownParticleStopped);
         particleEvtDelegate.callback = particleEvt;
@@ -394,7 +391,7 @@ public class ResultPanel : UnityGameView, IEventListener
         particle.transform.localPosition = p;
         _coinEffects.Add(particle);
 
-        var particleEvtDelegate = particle.AddComponent<ParticleSystemsStoppedCallback>();
+        var particleEvtDelegate = particle.AddComponent<ParticleSystemStoppedCallback>();
         var particleEvt = new UnityEvent();
         particleEvt.AddListener(OnCoinParticleStopped);
         particleEvtDelegate.callback = particleEvt;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using Entitas;
-using BestHTTP.SocketIO.Events;
-using Services;
+using static Services;
 using Sources.Mono.Utils;
-using Storage.Local;
 
 /// <summary>
 /// Tap note: judged once on touch down and hidden straight away.

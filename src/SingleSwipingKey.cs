@@ -1,10 +1,8 @@
 using UnityEngine;
 using DG.Tweening;
 using Entitas;
-using Services;
+using static Services;
 using Sources.Mono.Utils;
-using Logic.Data;
-using Storage.Local;
 
 /// <summary>
 /// Sideways swipe: touch to arm it, then swipe in the arrow's direction to slide the key one lane

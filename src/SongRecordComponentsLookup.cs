@@ -28,13 +28,13 @@ public static class SongRecordComponentsLookup {
     };
 
     public static readonly System.Type[] componentTypes = {
-        typeof(Galvenia.Track.Component.AnyDoPurchaseListenerComponent),
-        typeof(Galvenia.Track.Component.AnySongRecordListenerComponent),
+        typeof(AnyDoPurchaseListenerComponent),
+        typeof(AnySongRecordListenerComponent),
         typeof(DestroyedComponent),
-        typeof(Galvenia.Track.Component.DoFavoriteComponent),
-        typeof(Galvenia.Track.Component.DoNotSaveComponent),
-        typeof(Galvenia.Track.Component.DoPurchaseComponent),
-        typeof(Galvenia.Track.Component.SongRecordComponent),
-        typeof(Galvenia.Track.Component.SongRecordDestroyedListenerComponent)
+        typeof(DoFavoriteComponent),
+        typeof(DoNotSaveComponent),
+        typeof(DoPurchaseComponent),
+        typeof(SongRecordComponent),
+        typeof(SongRecordDestroyedListenerComponent)
     };
 }

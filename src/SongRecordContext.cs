@@ -22,7 +22,7 @@ public sealed class SongRecordContext : Entitas.Context<SongRecordEntity> {
     }
 
     public SongRecordEntity doNotSaveEntity { get { return GetGroup(SongRecordMatcher.DoNotSave).GetSingleEntity(); } }
-    public Galvenia.Track.Component.DoNotSaveComponent doNotSave { get { return doNotSaveEntity.doNotSave; } }
+    public DoNotSaveComponent doNotSave { get { return doNotSaveEntity.doNotSave; } }
     public bool hasDoNotSave { get { return doNotSaveEntity != null; } }
 
     public SongRecordEntity SetDoNotSave(bool newValue) {

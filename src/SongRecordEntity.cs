@@ -8,19 +8,19 @@ using Entitas;
 
 public sealed class SongRecordEntity : Entitas.Entity, IDestroyedEntity, IDoNotSaveEntity {
 
-    public Galvenia.Track.Component.AnyDoPurchaseListenerComponent anyDoPurchaseListener { get { return (Galvenia.Track.Component.AnyDoPurchaseListenerComponent)GetComponent(SongRecordComponentsLookup.AnyDoPurchaseListener); } }
+    public AnyDoPurchaseListenerComponent anyDoPurchaseListener { get { return (AnyDoPurchaseListenerComponent)GetComponent(SongRecordComponentsLookup.AnyDoPurchaseListener); } }
     public bool hasAnyDoPurchaseListener { get { return HasComponent(SongRecordComponentsLookup.AnyDoPurchaseListener); } }
 
-    public void AddAnyDoPurchaseListener(System.Collections.Generic.List<Galvenia.Track.Component.IAnyDoPurchaseListener> newValue) {
+    public void AddAnyDoPurchaseListener(System.Collections.Generic.List<IAnyDoPurchaseListener> newValue) {
         var index = SongRecordComponentsLookup.AnyDoPurchaseListener;
-        var component = (Galvenia.Track.Component.AnyDoPurchaseListenerComponent)CreateComponent(index, typeof(Galvenia.Track.Component.AnyDoPurchaseListenerComponent));
+        var component = (AnyDoPurchaseListenerComponent)CreateComponent(index, typeof(AnyDoPurchaseListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
-    public void ReplaceAnyDoPurchaseListener(System.Collections.Generic.List<Galvenia.Track.Component.IAnyDoPurchaseListener> newValue) {
+    public void ReplaceAnyDoPurchaseListener(System.Collections.Generic.List<IAnyDoPurchaseListener> newValue) {
         var index = SongRecordComponentsLookup.AnyDoPurchaseListener;
-        var component = (Galvenia.Track.Component.AnyDoPurchaseListenerComponent)CreateComponent(index, typeof(Galvenia.Track.Component.AnyDoPurchaseListenerComponent));
+        var component = (AnyDoPurchaseListenerComponent)CreateComponent(index, typeof(AnyDoPurchaseListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
@@ -29,15 +29,15 @@ public sealed class SongRecordEntity : Entitas.Entity, IDestroyedEntity, IDoNotS
         RemoveComponent(SongRecordComponentsLookup.AnyDoPurchaseListener);
     }
 
-    public void AddAnyDoPurchaseListener(Galvenia.Track.Component.IAnyDoPurchaseListener value) {
+    public void AddAnyDoPurchaseListener(IAnyDoPurchaseListener value) {
         var list = hasAnyDoPurchaseListener
             ? anyDoPurchaseListener.value
-            : new System.Collections.Generic.List<Galvenia.Track.Component.IAnyDoPurchaseListener>();
+            : new System.Collections.Generic.List<IAnyDoPurchaseListener>();
         list.Add(value);
         ReplaceAnyDoPurchaseListener(list);
     }
 
-    public void RemoveAnyDoPurchaseListener(Galvenia.Track.Component.IAnyDoPurchaseListener value, bool removeComponentWhenEmpty = true) {
+    public void RemoveAnyDoPurchaseListener(IAnyDoPurchaseListener value, bool removeComponentWhenEmpty = true) {
         var list = anyDoPurchaseListener.value;
         list.Remove(value);
         if (removeComponentWhenEmpty && list.Count == 0) {
@@ -47,19 +47,19 @@ public sealed class SongRecordEntity : Entitas.Entity, IDestroyedEntity, IDoNotS
         }
     }
 
-    public Galvenia.Track.Component.AnySongRecordListenerComponent anySongRecordListener { get { return (Galvenia.Track.Component.AnySongRecordListenerComponent)GetComponent(SongRecordComponentsLookup.AnySongRecordListener); } }
+    public AnySongRecordListenerComponent anySongRecordListener { get { return (AnySongRecordListenerComponent)GetComponent(SongRecordComponentsLookup.AnySongRecordListener); } }
     public bool hasAnySongRecordListener { get { return HasComponent(SongRecordComponentsLookup.AnySongRecordListener); } }
 
-    public void AddAnySongRecordListener(System.Collections.Generic.List<Galvenia.Track.Component.IAnySongRecordListener> newValue) {
+    public void AddAnySongRecordListener(System.Collections.Generic.List<IAnySongRecordListener> newValue) {
         var index = SongRecordComponentsLookup.AnySongRecordListener;
-        var component = (Galvenia.Track.Component.AnySongRecordListenerComponent)CreateComponent(index, typeof(Galvenia.Track.Component.AnySongRecordListenerComponent));
+        var component = (AnySongRecordListenerComponent)CreateComponent(index, typeof(AnySongRecordListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
-    public void ReplaceAnySongRecordListener(System.Collections.Generic.List<Galvenia.Track.Component.IAnySongRecordListener> newValue) {
+    public void ReplaceAnySongRecordListener(System.Collections.Generic.List<IAnySongRecordListener> newValue) {
         var index = SongRecordComponentsLookup.AnySongRecordListener;
-        var component = (Galvenia.Track.Component.AnySongRecordListenerComponent)CreateComponent(index, typeof(Galvenia.Track.Component.AnySongRecordListenerComponent));
+        var component = (AnySongRecordListenerComponent)CreateComponent(index, typeof(AnySongRecordListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
@@ -68,15 +68,15 @@ public sealed class SongRecordEntity : Entitas.Entity, IDestroyedEntity, IDoNotS
         RemoveComponent(SongRecordComponentsLookup.AnySongRecordListener);
     }
 
-    public void AddAnySongRecordListener(Galvenia.Track.Component.IAnySongRecordListener value) {
+    public void AddAnySongRecordListener(IAnySongRecordListener value) {
         var list = hasAnySongRecordListener
             ? anySongRecordListener.value
-            : new System.Collections.Generic.List<Galvenia.Track.Component.IAnySongRecordListener>();
+            : new System.Collections.Generic.List<IAnySongRecordListener>();
         list.Add(value);
         ReplaceAnySongRecordListener(list);
     }
 
-    public void RemoveAnySongRecordListener(Galvenia.Track.Component.IAnySongRecordListener value, bool removeComponentWhenEmpty = true) {
+    public void RemoveAnySongRecordListener(IAnySongRecordListener value, bool removeComponentWhenEmpty = true) {
         var list = anySongRecordListener.value;
         list.Remove(value);
         if (removeComponentWhenEmpty && list.Count == 0) {
@@ -107,12 +107,12 @@ public sealed class SongRecordEntity : Entitas.Entity, IDestroyedEntity, IDoNotS
         }
     }
 
-    public Galvenia.Track.Component.DoFavoriteComponent doFavorite { get { return (Galvenia.Track.Component.DoFavoriteComponent)GetComponent(SongRecordComponentsLookup.DoFavorite); } }
+    public DoFavoriteComponent doFavorite { get { return (DoFavoriteComponent)GetComponent(SongRecordComponentsLookup.DoFavorite); } }
     public bool hasDoFavorite { get { return HasComponent(SongRecordComponentsLookup.DoFavorite); } }
 
     public void AddDoFavorite(int newSongIndex, string newSongId, bool newIsFavorite) {
         var index = SongRecordComponentsLookup.DoFavorite;
-        var component = (Galvenia.Track.Component.DoFavoriteComponent)CreateComponent(index, typeof(Galvenia.Track.Component.DoFavoriteComponent));
+        var component = (DoFavoriteComponent)CreateComponent(index, typeof(DoFavoriteComponent));
         component.songIndex = newSongIndex;
         component.songId = newSongId;
         component.isFavorite = newIsFavorite;
@@ -121,7 +121,7 @@ public sealed class SongRecordEntity : Entitas.Entity, IDestroyedEntity, IDoNotS
 
     public void ReplaceDoFavorite(int newSongIndex, string newSongId, bool newIsFavorite) {
         var index = SongRecordComponentsLookup.DoFavorite;
-        var component = (Galvenia.Track.Component.DoFavoriteComponent)CreateComponent(index, typeof(Galvenia.Track.Component.DoFavoriteComponent));
+        var component = (DoFavoriteComponent)CreateComponent(index, typeof(DoFavoriteComponent));
         component.songIndex = newSongIndex;
         component.songId = newSongId;
         component.isFavorite = newIsFavorite;
@@ -132,19 +132,19 @@ public sealed class SongRecordEntity : Entitas.Entity, IDestroyedEntity, IDoNotS
         RemoveComponent(SongRecordComponentsLookup.DoFavorite);
     }
 
-    public Galvenia.Track.Component.DoNotSaveComponent doNotSave { get { return (Galvenia.Track.Component.DoNotSaveComponent)GetComponent(SongRecordComponentsLookup.DoNotSave); } }
+    public DoNotSaveComponent doNotSave { get { return (DoNotSaveComponent)GetComponent(SongRecordComponentsLookup.DoNotSave); } }
     public bool hasDoNotSave { get { return HasComponent(SongRecordComponentsLookup.DoNotSave); } }
 
     public void AddDoNotSave(bool newValue) {
         var index = SongRecordComponentsLookup.DoNotSave;
-        var component = (Galvenia.Track.Component.DoNotSaveComponent)CreateComponent(index, typeof(Galvenia.Track.Component.DoNotSaveComponent));
+        var component = (DoNotSaveComponent)CreateComponent(index, typeof(DoNotSaveComponent));
         component.Value = newValue;
         AddComponent(index, component);
     }
 
     public void ReplaceDoNotSave(bool newValue) {
         var index = SongRecordComponentsLookup.DoNotSave;
-        var component = (Galvenia.Track.Component.DoNotSaveComponent)CreateComponent(index, typeof(Galvenia.Track.Component.DoNotSaveComponent));
+        var component = (DoNotSaveComponent)CreateComponent(index, typeof(DoNotSaveComponent));
         component.Value = newValue;
         ReplaceComponent(index, component);
     }
@@ -153,12 +153,12 @@ public sealed class SongRecordEntity : Entitas.Entity, IDestroyedEntity, IDoNotS
         RemoveComponent(SongRecordComponentsLookup.DoNotSave);
     }
 
-    public Galvenia.Track.Component.DoPurchaseComponent doPurchase { get { return (Galvenia.Track.Component.DoPurchaseComponent)GetComponent(SongRecordComponentsLookup.DoPurchase); } }
+    public DoPurchaseComponent doPurchase { get { return (DoPurchaseComponent)GetComponent(SongRecordComponentsLookup.DoPurchase); } }
     public bool hasDoPurchase { get { return HasComponent(SongRecordComponentsLookup.DoPurchase); } }
 
     public void AddDoPurchase(int newSongIndex, string newSongId) {
         var index = SongRecordComponentsLookup.DoPurchase;
-        var component = (Galvenia.Track.Component.DoPurchaseComponent)CreateComponent(index, typeof(Galvenia.Track.Component.DoPurchaseComponent));
+        var component = (DoPurchaseComponent)CreateComponent(index, typeof(DoPurchaseComponent));
         component.songIndex = newSongIndex;
         component.songId = newSongId;
         AddComponent(index, component);
@@ -166,7 +166,7 @@ public sealed class SongRecordEntity : Entitas.Entity, IDestroyedEntity, IDoNotS
 
     public void ReplaceDoPurchase(int newSongIndex, string newSongId) {
         var index = SongRecordComponentsLookup.DoPurchase;
-        var component = (Galvenia.Track.Component.DoPurchaseComponent)CreateComponent(index, typeof(Galvenia.Track.Component.DoPurchaseComponent));
+        var component = (DoPurchaseComponent)CreateComponent(index, typeof(DoPurchaseComponent));
         component.songIndex = newSongIndex;
         component.songId = newSongId;
         ReplaceComponent(index, component);
@@ -176,12 +176,12 @@ public sealed class SongRecordEntity : Entitas.Entity, IDestroyedEntity, IDoNotS
         RemoveComponent(SongRecordComponentsLookup.DoPurchase);
     }
 
-    public Galvenia.Track.Component.SongRecordComponent songRecord { get { return (Galvenia.Track.Component.SongRecordComponent)GetComponent(SongRecordComponentsLookup.SongRecord); } }
+    public SongRecordComponent songRecord { get { return (SongRecordComponent)GetComponent(SongRecordComponentsLookup.SongRecord); } }
     public bool hasSongRecord { get { return HasComponent(SongRecordComponentsLookup.SongRecord); } }
 
     public void AddSongRecord(string newSongId, int newScore, int newStars, bool newIsFavorited, bool newIsPurchased, bool newHasPlayed, bool newHasHpShowed) {
         var index = SongRecordComponentsLookup.SongRecord;
-        var component = (Galvenia.Track.Component.SongRecordComponent)CreateComponent(index, typeof(Galvenia.Track.Component.SongRecordComponent));
+        var component = (SongRecordComponent)CreateComponent(index, typeof(SongRecordComponent));
         component.songId = newSongId;
         component.score = newScore;
         component.stars = newStars;
@@ -194,7 +194,7 @@ public sealed class SongRecordEntity : Entitas.Entity, IDestroyedEntity, IDoNotS
 
     public void ReplaceSongRecord(string newSongId, int newScore, int newStars, bool newIsFavorited, bool newIsPurchased, bool newHasPlayed, bool newHasHpShowed) {
         var index = SongRecordComponentsLookup.SongRecord;
-        var component = (Galvenia.Track.Component.SongRecordComponent)CreateComponent(index, typeof(Galvenia.Track.Component.SongRecordComponent));
+        var component = (SongRecordComponent)CreateComponent(index, typeof(SongRecordComponent));
         component.songId = newSongId;
         component.score = newScore;
         component.stars = newStars;
@@ -209,19 +209,19 @@ public sealed class SongRecordEntity : Entitas.Entity, IDestroyedEntity, IDoNotS
         RemoveComponent(SongRecordComponentsLookup.SongRecord);
     }
 
-    public Galvenia.Track.Component.SongRecordDestroyedListenerComponent songRecordDestroyedListener { get { return (Galvenia.Track.Component.SongRecordDestroyedListenerComponent)GetComponent(SongRecordComponentsLookup.SongRecordDestroyedListener); } }
+    public SongRecordDestroyedListenerComponent songRecordDestroyedListener { get { return (SongRecordDestroyedListenerComponent)GetComponent(SongRecordComponentsLookup.SongRecordDestroyedListener); } }
     public bool hasSongRecordDestroyedListener { get { return HasComponent(SongRecordComponentsLookup.SongRecordDestroyedListener); } }
 
-    public void AddSongRecordDestroyedListener(System.Collections.Generic.List<Galvenia.Track.Component.ISongRecordDestroyedListener> newValue) {
+    public void AddSongRecordDestroyedListener(System.Collections.Generic.List<ISongRecordDestroyedListener> newValue) {
         var index = SongRecordComponentsLookup.SongRecordDestroyedListener;
-        var component = (Galvenia.Track.Component.SongRecordDestroyedListenerComponent)CreateComponent(index, typeof(Galvenia.Track.Component.SongRecordDestroyedListenerComponent));
+        var component = (SongRecordDestroyedListenerComponent)CreateComponent(index, typeof(SongRecordDestroyedListenerComponent));
         component.value = newValue;
         AddComponent(index, component);
     }
 
-    public void ReplaceSongRecordDestroyedListener(System.Collections.Generic.List<Galvenia.Track.Component.ISongRecordDestroyedListener> newValue) {
+    public void ReplaceSongRecordDestroyedListener(System.Collections.Generic.List<ISongRecordDestroyedListener> newValue) {
         var index = SongRecordComponentsLookup.SongRecordDestroyedListener;
-        var component = (Galvenia.Track.Component.SongRecordDestroyedListenerComponent)CreateComponent(index, typeof(Galvenia.Track.Component.SongRecordDestroyedListenerComponent));
+        var component = (SongRecordDestroyedListenerComponent)CreateComponent(index, typeof(SongRecordDestroyedListenerComponent));
         component.value = newValue;
         ReplaceComponent(index, component);
     }
@@ -230,15 +230,15 @@ public sealed class SongRecordEntity : Entitas.Entity, IDestroyedEntity, IDoNotS
         RemoveComponent(SongRecordComponentsLookup.SongRecordDestroyedListener);
     }
 
-    public void AddSongRecordDestroyedListener(Galvenia.Track.Component.ISongRecordDestroyedListener value) {
+    public void AddSongRecordDestroyedListener(ISongRecordDestroyedListener value) {
         var list = hasSongRecordDestroyedListener
             ? songRecordDestroyedListener.value
-            : new System.Collections.Generic.List<Galvenia.Track.Component.ISongRecordDestroyedListener>();
+            : new System.Collections.Generic.List<ISongRecordDestroyedListener>();
         list.Add(value);
         ReplaceSongRecordDestroyedListener(list);
     }
 
-    public void RemoveSongRecordDestroyedListener(Galvenia.Track.Component.ISongRecordDestroyedListener value, bool removeComponentWhenEmpty = true) {
+    public void RemoveSongRecordDestroyedListener(ISongRecordDestroyedListener value, bool removeComponentWhenEmpty = true) {
         var list = songRecordDestroyedListener.value;
         list.Remove(value);
         if (removeComponentWhenEmpty && list.Count == 0) {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Entitas;
-using Sources.Mono.Context;
 using Sources.Mono.Utils;
 using UnityEngine;
 

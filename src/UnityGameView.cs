@@ -68,7 +68,7 @@ public class UnityGameView : MonoBehaviour, IViewController
             // "Ui/Misc/EnergyPanel" gives "EnergyPanel".
             viewControllerName = viewControllerName.Substring(viewControllerName.LastIndexOf("/") + 1);
             var dic = new Dictionary<string, object>();
-            if (((UiEntity)_entity).hasUiParameter && ((UiEntity)_entity).uiParameter.value.TryGetValue("song_id", out var songId))
+            if (((UiEntity)_entity).hasUiParameter && ((Dictionary<string, object>)((UiEntity)_entity).uiParameter.value).TryGetValue("song_id", out var songId))
             {
                 dic.Add("song_id", songId);
             }

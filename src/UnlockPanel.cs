@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Services;
+using static Services;
 using System;
 using UnityEngine.Networking;
 using System.Collections;

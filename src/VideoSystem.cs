@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using deVoid.Utils;
 using Entitas;
 using Entitas.Unity;
-using Sources.Mono.Context;
 using Sources.Mono.Utils;
 using UnityEngine;
 

@@ -2,7 +2,7 @@ using deVoid.Utils;
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using Services;
+using static Services;
 using Sources.Mono.Utils;
 using Sources.Mono.Views.Ui;
 

@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Services;
+using static Services;
 using System;
 using Entitas;
 using System.Text.RegularExpressions;

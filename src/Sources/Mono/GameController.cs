@@ -7,7 +7,6 @@ using DG.Tweening;
 using UnityEngine.Profiling;
 using System;
 using System.Linq;
-using Sources.Mono.Views.Stages.MainContent;
 
 namespace Sources.Mono
 {

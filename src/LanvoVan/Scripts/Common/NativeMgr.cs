@@ -1,7 +1,7 @@
 using LanvoVan.Scripts.Ad.Mgr;
 using LanvoVan.Scripts.Common.Enum;
 using LanvoVan.Scripts.Event.Mgr;
-using LanvoVan.Scripts.Integration;
+using SDKConfig = LanvoVan.Scripts.Integration.SDKConfig;
 using LanvoVan.Scripts.Utils;
 using UnityEngine;
 

@@ -108,6 +108,9 @@ namespace Sources.Models.Config {
                 else if (valueConfig.id == "DailyCoin") {
                     Contexts.sharedInstance.config.ReplaceDailyCoin(Convert.ToInt32(valueConfig.value));
                 }
+                else if (valueConfig.id == "VipCoinAddition") {
+                    Contexts.sharedInstance.config.ReplaceVipCoinAddition(Convert.ToInt32(valueConfig.value));
+                }
             }
         }
     }

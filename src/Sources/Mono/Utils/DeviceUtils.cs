@@ -27,6 +27,14 @@ namespace Sources.Mono.Utils
             }
         }
 
+        /// <summary>
+        /// The haptic plug-in's strengths map onto the native vibrate types of the same name.
+        /// </summary>
+        public static void doVibrate(HapticFeedbackType type)
+        {
+            doVibrate((int)System.Enum.Parse<VibrateType>(type.ToString()));
+        }
+
         static bool _judgeMachine = false;
         static bool _isLowendMachine = false;
         /// <summary>

@@ -1,10 +1,5 @@
 using JetBrains.Annotations;
-using Sources.Mono.UICommon.Account.Service.Event;
-using Sources.Mono.UICommon.IAP.Service.Event;
-using Sources.UI.UICommon.Account.Service.Event.Postman;
-using UI.Base.Service.Event;
 using UnityEngine;
-using Sources.UI.UICommon.Account;
 using UnityEngine.Serialization;
 
 namespace Sources.Mono.Utils

@@ -40,6 +40,30 @@ namespace Util.Res.UnityRes
 			return resObject;
 		}
 
+		public T LoadSync<T>(string path) where T : UnityEngine.Object
+		{
+			ResObject resObject = this.TryGetFromPool(path) ?? this.LoadInit(path);
+			// Only a waiting object is loaded; a ready one already holds its asset.
+			if (resObject.loadable)
+			{
+				resObject.LoadSync();
+			}
+			return resObject.asset as T;
+		}
+
+		/// <summary>
+		/// onLoad gets the asset once it is ready, or null if loading fails.
+		/// </summary>
+		public void LoadAsync<T>(string path, Action<T> onLoad) where T : UnityEngine.Object
+		{
+			ResObject resObject = this.TryGetFromPool(path) ?? this.LoadInit(path);
+			resObject.RegisteredLoadDoneEvent((bool success, IResources res) => onLoad?.Invoke(success ? res.asset as T : null));
+			if (resObject.loadable)
+			{
+				resObject.LoadAsync();
+			}
+		}
+
 		public void Release(IResources resObject)
 		{
 			ResObject resObject2 = resObject as ResObject;

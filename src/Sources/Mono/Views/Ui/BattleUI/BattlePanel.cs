@@ -8,13 +8,11 @@ using Sources.Mono.Utils;
 using deVoid.Utils;
 using Spine;
 using Spine.Unity;
-using Sources.Mono.Views.Ui.PopupUI;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using Event = Spine.Event;
 using Random = UnityEngine.Random;
-using UnityGameView = Sources.Mono.Views.UnityGameView;
 
 namespace Sources.Mono.Views.Ui.BattleUI
 {

@@ -1,6 +1,5 @@
-using Services;
+using static Services;
 using UnityEngine;
-using BattleService = Services.Battle;
 
 namespace Sources.Mono.Views.Ui.LoadVideo
 {
@@ -16,7 +15,7 @@ namespace Sources.Mono.Views.Ui.LoadVideo
         /// </summary>
         public void OnCancel()
         {
-            if (BattleService.GetCurTime() > 0)
+            if (Battle.GetCurTime() > 0)
             {
                 _contexts.battle.ReplaceBattleState(BattleStateComponent.State.Result);
             }
@@ -32,8 +31,8 @@ namespace Sources.Mono.Views.Ui.LoadVideo
         /// </summary>
         public void OnConfirm()
         {
-            var videoTime = BattleService.GetCurTime();
-            var resultTime = BattleService.GetStartTime() + videoTime;
+            var videoTime = Battle.GetCurTime();
+            var resultTime = Battle.GetStartTime() + videoTime;
             _contexts.battle.ReplaceVideoSeekTo(resultTime);
         }
     }

@@ -1,11 +1,10 @@
 using System;
 using System.Collections.Generic;
 using DG.Tweening;
-using Services;
-using Sources.Mono.UIAnimations;
+using Entitas;
+using static Services;
 using Sources.Mono.Utils;
 using Sources.Mono.Views.Ui;
-using Sources.Mono.Watchers.Ui;
 using Sources.Mono.Widgets;
 using TMPro;
 using UnityEngine;

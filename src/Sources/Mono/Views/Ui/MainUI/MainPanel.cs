@@ -3,15 +3,10 @@ using System.Collections.Generic;
 using DG.Tweening;
 using deVoid.Utils;
 using Entitas;
-using ICMusicSong;
 using Newtonsoft.Json;
 using Sources.Mono.Utils;
 using UnityEngine;
 using UnityEngine.UI;
-using Sources.Mono.Managers.Common;
-using Sources.Mono.Managers.DataManagerr;
-using Sources.Mono.Managers.UiManagerNp;
-using Sources.Mono.Managers.UiManagerNp.MainUI;
 using Random = UnityEngine.Random;
 
 namespace Sources.Mono.Views.Ui.MainUI
@@ -136,7 +131,7 @@ namespace Sources.Mono.Views.Ui.MainUI
 
         public void OnClose()
         {
-            _entity.isDestroyed = true;
+            ((UiEntity)_entity).isDestroyed = true;
         }
 
         public override void RefreshView(Contexts contexts, IEntity entity)

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using Sources.Mono.Utils;
-using Services;
+using static Services;
 
 namespace Sources.Mono.Views.Ui.MainUI
 {

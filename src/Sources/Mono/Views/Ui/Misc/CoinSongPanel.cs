@@ -120,7 +120,7 @@ namespace Sources.Mono.Views.Ui.Misc
             // integer, or the cast and Convert throw.
             _songId = (string) dic["songId"];
             SongLibEntity songLibEntity = _contexts.songLib.GetEntityWithSongId(_songId);
-            string songName = Services.Config.GetSongName(songLibEntity.name.value);
+            string songName = global::Services.Config.GetSongName(songLibEntity.name.value);
             songNameText.text = songName;
             authorNameText.text = songLibEntity.author.value;
             SetSongImage(songLibEntity, songImage);
@@ -223,7 +223,7 @@ namespace Sources.Mono.Views.Ui.Misc
         public void OnClose()
         {
             SoundPlayer.Instance.ButtonClose();
-            _entity.isDestroyed = true;
+            ((UiEntity)_entity).isDestroyed = true;
         }
 
         /// <summary>
@@ -293,7 +293,7 @@ namespace Sources.Mono.Views.Ui.Misc
         /// </summary>
         public void OnVip()
         {
-            _entity.isDestroyed = true;
+            ((UiEntity)_entity).isDestroyed = true;
             var sku = BillingConsts.SkuVipWeekly;
             var dictionary = new Dictionary<string, object>
             {
@@ -418,7 +418,7 @@ namespace Sources.Mono.Views.Ui.Misc
             if (IsLatestAsset(songId,assetId))
             {
                 String _path = "Mp3/" + assetId;
-                string localPath = Services.Storage.SongMp3DownloadPath(assetId);
+                string localPath = global::Services.Storage.SongMp3DownloadPath(assetId);
                 AssetEntity assetEntity = _contexts.asset.GetEntityWithAssetId(assetId);
                 long localVersion = assetEntity != null && assetEntity.hasLocalVersion ? assetEntity.localVersion.value : 0;
                 long patchVersion = assetEntity != null && assetEntity.hasPatchVersion ? assetEntity.patchVersion.value : 0;
@@ -470,7 +470,7 @@ namespace Sources.Mono.Views.Ui.Misc
                 return false;
             }
             String _path = "Mp3/" + assetId;
-            string localPath = Services.Storage.SongMp3DownloadPath(entity.assetId.value);
+            string localPath = global::Services.Storage.SongMp3DownloadPath(entity.assetId.value);
             if (entity.hasRemoteVersion)
             {
                 // A remote version above both patch and local versions starts a download and stops
@@ -479,7 +479,7 @@ namespace Sources.Mono.Views.Ui.Misc
                 if (entity.remoteVersion.value > hasVersion)
                 {
                     Debug.Log(assetId + " isDownloading, songId = " + songId);
-                    Services.SongUpdate.UpdateSongMp3(songId, entity);
+                    global::Services.SongUpdate.UpdateSongMp3(songId, entity);
                     return false;
                 }
             }
@@ -489,21 +489,21 @@ namespace Sources.Mono.Views.Ui.Misc
             // missing file drops that version and downloads again.
             if ((entity.hasLocalVersion ? entity.localVersion.value : 0) > patch_v)
             {
-                if (!Services.Storage.ResourceFileExists(_path))
+                if (!global::Services.Storage.ResourceFileExists(_path))
                 {
                     Debug.Log("localVersion > patchVersion but "+ _path+" is not exists, songId = " + songId);
                     entity.RemoveLocalVersion();
-                    Services.SongUpdate.UpdateSongMp3(songId, entity);
+                    global::Services.SongUpdate.UpdateSongMp3(songId, entity);
                     return false;
                 }
             }
             else
             {
-                if (!Services.Storage.DownloadFileExists(localPath))
+                if (!global::Services.Storage.DownloadFileExists(localPath))
                 {
                     Debug.Log("localVersion < patchVersion but "+ localPath+" is not exists");
                     entity.RemovePatchVersion();
-                    Services.SongUpdate.UpdateSongMp3(songId, entity);
+                    global::Services.SongUpdate.UpdateSongMp3(songId, entity);
                     return false;
                 }
             }

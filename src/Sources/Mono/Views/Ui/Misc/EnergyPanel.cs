@@ -98,14 +98,14 @@ namespace Sources.Mono.Views.Ui.Misc
             if ("EnergePanelRewardAd".Equals(placeId))
             {
                 // The panel closes on reward; granting energy is not done here.
-                _entity.isDestroyed = true;
+                ((UiEntity)_entity).isDestroyed = true;
             }
         }
 
         public void OnClose()
         {
             SoundPlayer.Instance.ButtonClose();
-            _entity.isDestroyed = true;
+            ((UiEntity)_entity).isDestroyed = true;
         }
         
         private void RefreshEnergyAd()
@@ -184,7 +184,7 @@ namespace Sources.Mono.Views.Ui.Misc
         
         public void OnVip()
         {
-            _entity.isDestroyed = true;
+            ((UiEntity)_entity).isDestroyed = true;
             var sku = BillingConsts.SkuVipWeekly;
             var dictionary = new Dictionary<string, object>
             {

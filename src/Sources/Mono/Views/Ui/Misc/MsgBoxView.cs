@@ -1,6 +1,5 @@
 using UnityEngine;
 using Entitas;
-using Sources.Common;
 using Sources.Mono.Widgets;
 using UnityEngine.UI;
 
@@ -85,7 +84,7 @@ namespace Sources.Mono.Views.Ui.Misc
             // The action runs before the box is marked destroyed, so it can still read the entity.
             if (comp != null)
                 comp.Action1?.Invoke();
-            _entity.isDestroyed = true;
+            ((UiEntity)_entity).isDestroyed = true;
         }
 
         public void OnBtn2()
@@ -94,7 +93,7 @@ namespace Sources.Mono.Views.Ui.Misc
             var comp = (_entity as UiEntity)?.msgBox;
             if (comp != null)
                 comp.Action2?.Invoke();
-            _entity.isDestroyed = true;
+            ((UiEntity)_entity).isDestroyed = true;
         }
         
     }

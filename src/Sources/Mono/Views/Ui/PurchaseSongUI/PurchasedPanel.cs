@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using deVoid.Utils;
 using I2.Loc;
 using UnityEngine.Rendering;
-using Services;
+using static Services;
 using Sources.Mono.Utils;
 using UnityImageLoader;
 
@@ -65,7 +65,7 @@ namespace Sources.Mono.Views.Ui.PurchaseSongUI
             }
             
             SetSongImage(songLibEntity);
-            var name = Services.Config.GetSongName(songLibEntity.name.value);
+            var name = global::Services.Config.GetSongName(songLibEntity.name.value);
             TextUtils.SetTextWithEllipsis(modelText, name);
             nameText.text = modelText.text;
             TextUtils.SetTextWithEllipsis(modelText, songLibEntity.author.value);

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Text = UnityEngine.UI.Text;
 using Sources.Mono.Utils;
 using I2.Loc;
-using Services;
+using static Services;
 using deVoid.Utils;
 
 namespace Sources.Mono.Views.Ui.RevivalUI

@@ -3,7 +3,7 @@ using Entitas;
 using Sources.Mono.Utils;
 using UnityEngine;
 using UnityEngine.UI;
-using Services;
+using static Services;
 using I2.Loc;
 
 namespace Sources.Mono.Views.Ui.ScoreUI

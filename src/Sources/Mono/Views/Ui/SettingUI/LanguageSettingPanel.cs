@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Entitas;
 using I2.Loc;
 using Newtonsoft.Json.Linq;
 using UnityEngine;

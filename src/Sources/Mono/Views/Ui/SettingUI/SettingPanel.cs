@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Entitas;
 using UnityEngine.UI;
-using Services;
+using static Services;
 using UnityImageLoader;
 using UnityEngine;
 using I2.Loc;

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using Entitas;
 using I2.Loc;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityImageLoader;
+using static Services;
 
 namespace Sources.Mono.Views.Ui.SongModeUI
 {

@@ -1,9 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Entitas;
 using Sources.Models.SongRank;
 using Newtonsoft.Json;
-using Services;
+using static Services;
 using Sources.Mono.Utils;
 using Sources.Mono.Widgets;
 using UnityEngine;

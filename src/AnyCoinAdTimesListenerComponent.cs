@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using Entitas.CodeGeneration.Attributes;
+
+[Entitas.CodeGeneration.Attributes.DontGenerate(false)]
+public sealed class AnyCoinAdTimesListenerComponent : Entitas.IComponent
+{
+    /// <summary>
+    /// Subscribers told when any user-state entity gets or changes CoinAdTimes; null until
+    /// assigned.
+    /// </summary>
+    public System.Collections.Generic.List<IAnyCoinAdTimesListener> value;
+}

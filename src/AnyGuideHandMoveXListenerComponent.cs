@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+using Entitas.CodeGeneration.Attributes;
+
+[Entitas.CodeGeneration.Attributes.DontGenerate(false)]
+public sealed class AnyGuideHandMoveXListenerComponent : Entitas.IComponent
+{
+    /// <summary>
+    /// Subscribers told when any key entity gets or changes GuideHandMoveX; null until assigned.
+    /// </summary>
+    public System.Collections.Generic.List<IAnyGuideHandMoveXListener> value;
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using Entitas.CodeGeneration.Attributes;
+
+[Entitas.CodeGeneration.Attributes.DontGenerate(false)]
+public sealed class AnyTotalPlayTimesListenerComponent : Entitas.IComponent
+{
+    /// <summary>
+    /// Subscribers told when any user-state entity gets or changes TotalPlayTimes; null until
+    /// assigned.
+    /// </summary>
+    public System.Collections.Generic.List<IAnyTotalPlayTimesListener> value;
+}

@@ -1,0 +1,11 @@
+using Entitas.CodeGeneration.Attributes;
+
+/// <summary>
+/// Components marked with this attribute belong to the context named "Input".
+/// </summary>
+public sealed class InputAttribute : ContextAttribute {
+
+    public InputAttribute()
+        : base("Input") {
+    }
+}
