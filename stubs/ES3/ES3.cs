@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 using UnityEngine;
-using UnityEngine.Networking;
 
 public static class ES3
 {
@@ -80,17 +79,11 @@ public static class ES3
         return FileExists(filePath);
     }
 
-    /// <summary>Reads an audio file at once, waiting on the engine's web request for it.</summary>
+    /// <summary>Reads an audio file at once.</summary>
     public static AudioClip LoadAudio(string audioFilePath, AudioType audioType)
     {
-        using (var request = UnityWebRequestMultimedia.GetAudioClip("file://" + FullPath(audioFilePath), audioType))
-        {
-            request.SendWebRequest();
-            while (!request.isDone)
-            {
-            }
-            return request.isNetworkError ? null : DownloadHandlerAudioClip.GetContent(request);
-        }
+        var path = FullPath(audioFilePath);
+        return File.Exists(path) ? AudioClip.FromFile(File.ReadAllBytes(path), Path.GetExtension(path)) : null;
     }
 
     /// <summary>A relative path is taken from Application.persistentDataPath.</summary>

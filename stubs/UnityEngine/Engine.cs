@@ -1,6 +1,6 @@
-// Stand-in only (not a Unity type): the host handle of the engine stand-in (see
-// tools/ENGINE-CONTRACT.md) and the work a real engine does by itself: frames, lifecycle messages,
-// SendMessage, Destroy, Instantiate and the filling-in of placeholder objects.
+// Stand-in only (not a Unity type): the host handle of the engine stand-in (the Player and the
+// tests run frames through it) and the work a real engine does by itself: frames, lifecycle
+// messages, SendMessage, Destroy, Instantiate and the filling-in of placeholder objects.
 using System;
 using System.Collections;
 using System.Collections.Generic;
