@@ -33,6 +33,9 @@ public class StartupTests
 
             run.contexts.userState.ReplaceCoin(260);
             run.Frames(2);
+            // Going to the background writes the save file, as a phone may kill the app there.
+            UnityEngine.Engine.Pause(true);
+            Assert.Contains("\"coin\":260,", ES3.Load<string>("UserState"));
             run.Restart();
 
             Assert.Equal(260, run.contexts.userState.coin.value);
