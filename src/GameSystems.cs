@@ -14,6 +14,7 @@ public class GameSystems : Feature
         Add(new UserInfoSystem(contexts));
         Add(new UserStateSystem(contexts));
         Add(new SongRecordSystem(contexts));
+        Add(new LoadBillingDataSystem(contexts));
         Add(new LinkExistObjectSystem(contexts));
         Add(new InitUISystem(contexts));
         Add(new AnalyticsSystem(contexts));

@@ -21,6 +21,8 @@ public class LinkExistObjectSystem : IInitializeSystem
     {
         // The UI root must exist before InitUISystem opens the first panel under it.
         Link(GameObject.Find("Canvas").GetComponent<UIRootView>());
+        // ParentListener puts each panel under its parent entity's view, the root's too.
+        _contexts.ui.uIRootEntity.AddView(GameObject.Find("Canvas"));
         Link(Camera.main.GetComponent<CameraController>());
     }
 

@@ -48,6 +48,12 @@ public class ParseConfigAssetSystem : ReactiveSystem<AssetEntity>, IInitializeSy
                 case "value":
                     ParseValueConfig(entity);
                     break;
+                case "language":
+                    ParseLanguageMusic(entity);
+                    break;
+                case "Robot":
+                    ParseRobotInfo(entity);
+                    break;
             }
         }
     }

@@ -497,7 +497,7 @@ public class ResultPanel : UnityGameView, IEventListener
         {
             _contexts.ui.ClosePanels();
             var songId = _contexts.battle.playSongId.value;
-            _contexts.battle.ReplaceBattleStep(songId, BattleStep.CheckEnerge);
+            _contexts.battle.ReplaceBattleStep(songId, BattleStep.ValidateSongId);
             var parameters = new Dictionary<string, object>();
             parameters.Add("song_id", songId);
             _contexts.analytics.LogEvent("DormezoBattleReplay", parameters);

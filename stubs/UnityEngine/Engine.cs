@@ -33,6 +33,7 @@ namespace UnityEngine
         static readonly List<Object> s_PendingDestroy = new List<Object>();
         static readonly Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
         static readonly Dictionary<Type, FieldInfo[]> s_Fields = new Dictionary<Type, FieldInfo[]>();
+        static bool s_SceneLoaded;
 
         internal sealed class Invocation
         {
@@ -56,6 +57,8 @@ namespace UnityEngine
         /// </summary>
         public static void RunFrame()
         {
+            if (!s_SceneLoaded)
+                LoadScene();
             Time.Advance(frameTime);
             foreach (var operation in s_Operations.ToArray())
             {
@@ -130,10 +133,40 @@ namespace UnityEngine
             s_Operations.Clear();
             s_PendingDestroy.Clear();
             touches.Clear();
+            s_SceneLoaded = false;
             Time.Reset();
             Screen.SetResolution(Screen.currentResolution.width, Screen.currentResolution.height, true);
             Resources.s_Loaded.Clear();
             Application.ClearLogHandlers();
+        }
+
+        /// <summary>
+        /// The scene's objects, made before the first frame as Unity loads a scene: each
+        /// Resources/Scene/&lt;name&gt;.json describes one root object (in the prefab format, see
+        /// PrefabLoader). One that is already there (made by the host or found by name) stays.
+        /// </summary>
+        static void LoadScene()
+        {
+            s_SceneLoaded = true;
+            var folder = Path.Combine(resourcesPath, "Scene");
+            var files = Directory.Exists(folder) ? Directory.GetFiles(folder, "*.json") : new string[0];
+            Array.Sort(files, StringComparer.Ordinal);
+            foreach (var file in files)
+            {
+                var name = Path.GetFileNameWithoutExtension(file);
+                if (!s_Objects.Exists(go => go.name == name && go.transform.m_Parent == null && !go.m_Destroyed))
+                    SceneObject(name);
+            }
+        }
+
+        /// <summary>A scene object no code made: built from its description, else a blank placeholder.</summary>
+        internal static GameObject SceneObject(string name)
+        {
+            if (!File.Exists(Path.Combine(resourcesPath, "Scene", name + ".json")))
+                return new GameObject(name, true, false);
+            var go = (GameObject)Clone(Resources.Load<GameObject>("Scene/" + name), null, false, false, Vector3.zero, Quaternion.identity);
+            go.name = name;
+            return go;
         }
 
         /// <summary>

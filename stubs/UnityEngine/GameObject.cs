@@ -172,7 +172,7 @@ namespace UnityEngine
             {
                 if (seenInactive)
                     return null;
-                root = new GameObject(parts[0], true, false);
+                root = Engine.SceneObject(parts[0]);
             }
             var found = parts.Length > 1 ? root.transform.Find(parts[1]) : root.transform;
             return found != null && found.m_GameObject.activeInHierarchy ? found.m_GameObject : null;

@@ -24,7 +24,7 @@ namespace UnityEngine
                             return camera;
                     }
                 }
-                var placeholder = new GameObject("Main Camera", true, false);
+                var placeholder = Engine.SceneObject("Main Camera");
                 placeholder.tag = "MainCamera";
                 return placeholder.GetComponent<Camera>();
             }
@@ -375,10 +375,23 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>There are no animation clips: the state is only recorded.</summary>
+    /// <summary>An event of an animation clip: the function called on the object at that time.</summary>
+    [Serializable]
+    public sealed class AnimationEvent
+    {
+        public string functionName;
+        public float time;
+    }
+
+    /// <summary>
+    /// There are no animation clips: the state is only recorded. The events of the playing clip
+    /// (set on a prefab) fire by the time since it started, counted from enabling or Play.
+    /// </summary>
     public sealed class Animator : Behaviour
     {
         [SerializeField] float m_Speed = 1;
+        [SerializeField] AnimationEvent[] m_Events = new AnimationEvent[0];
+        [NonSerialized] float m_Time;
 
         public float speed
         {
@@ -388,10 +401,28 @@ namespace UnityEngine
 
         public void Play(string stateName)
         {
+            m_Time = 0;
         }
 
         public void Play(string stateName, int layer, float normalizedTime)
         {
+            m_Time = 0;
+        }
+
+        void OnEnable()
+        {
+            m_Time = 0;
+        }
+
+        void Update()
+        {
+            var before = m_Time;
+            m_Time += Time.deltaTime * m_Speed;
+            foreach (var animationEvent in m_Events)
+            {
+                if (animationEvent.time > before && animationEvent.time <= m_Time)
+                    Engine.SendMessage(gameObject, animationEvent.functionName, null, false, false, false);
+            }
         }
 
         /// <summary>A stable hash (FNV-1a) of the name, the same on every run.</summary>

@@ -33,8 +33,9 @@ namespace UnityEngine
 
     /// <summary>
     /// Loads by path without extension, as Unity does: .json/.txt/.bytes give a TextAsset,
-    /// .mp3/.wav/.ogg an AudioClip; a GameObject (or anything under "Prefabs/") is a prefab; a
-    /// Sprite, Texture2D or Font is blank and needs no file. The same path gives the same object.
+    /// .mp3/.wav/.ogg an AudioClip, .asset a ScriptableObject; a GameObject (or anything under
+    /// "Prefabs/") is a prefab; a Sprite, Texture2D or Font is blank and needs no file. The same
+    /// path gives the same object.
     /// </summary>
     public static class Resources
     {
@@ -64,6 +65,8 @@ namespace UnityEngine
                 kind = typeof(TextAsset);
             else if (Array.IndexOf(s_AudioExtensions, extension) >= 0 && type.IsAssignableFrom(typeof(AudioClip)))
                 kind = typeof(AudioClip);
+            else if (extension == ".asset")
+                kind = typeof(ScriptableObject);
             else if (type == typeof(Sprite) || type == typeof(Font))
                 kind = type;
             else if (type == typeof(Texture2D) || type == typeof(Texture))
@@ -81,11 +84,23 @@ namespace UnityEngine
                 asset = new TextAsset { m_Bytes = File.ReadAllBytes(file) };
             else if (kind == typeof(AudioClip))
                 asset = AudioClip.FromFile(File.ReadAllBytes(file), extension);
+            else if (kind == typeof(ScriptableObject))
+                asset = LoadScriptableObject(file);
             else
                 asset = (Object)Activator.CreateInstance(kind, true);
             asset.name = name;
             s_Loaded[key] = asset;
             return asset;
+        }
+
+        /// <summary>
+        /// A ScriptableObject asset: a .asset file of JSON, "m_Script" naming its class (type name or
+        /// full name) beside the values of its serialized fields.
+        /// </summary>
+        static Object LoadScriptableObject(string file)
+        {
+            var json = JObject.Parse(File.ReadAllText(file));
+            return (Object)JsonUtility.FromJson(json.ToString(), PrefabLoader.FindType((string)json["m_Script"]));
         }
 
         /// <summary>The file with that name and any extension; the name's case does not matter.</summary>
@@ -126,12 +141,18 @@ namespace UnityEngine
     /// {
     ///   "components": ["BattlePanel", "UnityEngine.Canvas"],   root components: type name or full name
     ///   "fields": { "keyPrefab": "Prefabs/3DKeys/SingleKey",    field -> the prefab it points to,
-    ///               "effects": ["Prefabs/Effect/a", "Prefabs/Effect/b"] },   or a list of them
+    ///               "effects": ["Prefabs/Effect/a", "Prefabs/Effect/b"],   or a list of them,
+    ///               "text": null },                         or none (a reference left empty)
     ///   "children": { "msgText": null,                        game-typed field -> a blank child with
     ///                 "songList": "Prefabs/Ui/MainUI/SongList" },  that component, or a copy of the
     ///                                     prefab (or list of them) held as a part of this prefab
-    ///   "lengths": { "stars": 3 }    length of an array or list field
-    /// }
+    ///   "lengths": { "stars": 3 },   length of an array or list field
+    ///   "tag": "MainCamera",
+    ///   "transforms": { "": { "position": [0, 918, 0], "rotation": [45, 0, 0] },   local place of the
+    ///                   "KeyPanel/perfectLine": { "position": [0, -300, 0], "size": [750, 600] } },
+    ///                                     root ("") or of a child by path, rotation in Euler degrees
+    ///   "values": { "UnityEngine.ParticleSystem": { "m_Loop": false } }   serialized values of a
+    /// }                                   root component
     /// Fields of engine types (GameObject, Transform, engine components) always get blank children,
     /// Sprite fields blank sprites.
     /// </summary>
@@ -143,6 +164,26 @@ namespace UnityEngine
             public Dictionary<string, JToken> fields = new Dictionary<string, JToken>();
             public Dictionary<string, JToken> children = new Dictionary<string, JToken>();
             public Dictionary<string, int> lengths = new Dictionary<string, int>();
+            public string tag;
+            public Dictionary<string, Place> transforms = new Dictionary<string, Place>();
+            public Dictionary<string, JObject> values = new Dictionary<string, JObject>();
+        }
+
+        sealed class Place
+        {
+            public float[] position;
+            public float[] rotation;
+            public float[] size;
+
+            public void Apply(Transform transform)
+            {
+                if (position != null)
+                    transform.localPosition = new Vector3(position[0], position[1], position[2]);
+                if (rotation != null)
+                    transform.localEulerAngles = new Vector3(rotation[0], rotation[1], rotation[2]);
+                if (size != null)
+                    ((RectTransform)transform).sizeDelta = new Vector2(size[0], size[1]);
+            }
         }
 
         static readonly Dictionary<string, Type> s_Types = new Dictionary<string, Type>();
@@ -171,13 +212,19 @@ namespace UnityEngine
                     JToken prefabs;
                     int length;
                     if (description.fields.TryGetValue(field.Name, out prefabs))
-                        field.SetValue(component, PrefabValue(field.FieldType, prefabs, null));
+                        field.SetValue(component, prefabs.Type == JTokenType.Null ? null : PrefabValue(field.FieldType, prefabs, null));
                     else if (description.children.TryGetValue(field.Name, out prefabs) && prefabs.Type != JTokenType.Null)
                         field.SetValue(component, PrefabValue(field.FieldType, prefabs, root));
                     else
                         Engine.FillField(component, field, description.lengths.TryGetValue(field.Name, out length) ? length : -1, description.children.ContainsKey(field.Name));
                 }
             }
+            if (description.tag != null)
+                root.tag = description.tag;
+            foreach (var pair in description.transforms)
+                pair.Value.Apply(pair.Key == "" ? root.transform : root.transform.Find(pair.Key));
+            foreach (var pair in description.values)
+                JsonUtility.FromJsonOverwrite(pair.Value.ToString(), root.GetComponent(FindType(pair.Key)));
             return root;
         }
 
@@ -202,7 +249,7 @@ namespace UnityEngine
             return type == typeof(GameObject) ? (object)prefab : prefab.GetComponent(type);
         }
 
-        static Type FindType(string name)
+        internal static Type FindType(string name)
         {
             Type found;
             if (s_Types.TryGetValue(name, out found))
@@ -220,7 +267,7 @@ namespace UnityEngine
                 }
                 foreach (var type in types)
                 {
-                    if (type != null && typeof(Component).IsAssignableFrom(type) && (type.FullName == name || type.Name == name))
+                    if (type != null && typeof(Object).IsAssignableFrom(type) && (type.FullName == name || type.Name == name))
                         found = found ?? type;
                 }
             }
@@ -242,6 +289,11 @@ namespace UnityEngine
         public static object FromJson(string json, Type type)
         {
             return JsonConvert.DeserializeObject(json, type, s_Settings);
+        }
+
+        public static void FromJsonOverwrite(string json, object objectToOverwrite)
+        {
+            JsonConvert.PopulateObject(json, objectToOverwrite, s_Settings);
         }
 
         public static string ToJson(object obj)

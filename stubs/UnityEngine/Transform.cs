@@ -124,7 +124,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Finds a child by name or path ("a/b"), inactive ones too. On a placeholder a missing
-        /// child is made as a blank placeholder.
+        /// child is made as a blank placeholder, unless it is named as a copy ("…(Clone)"): those
+        /// exist only once the code instantiates them.
         /// </summary>
         public Transform Find(string n)
         {
@@ -143,7 +144,7 @@ namespace UnityEngine
                 if (next == null)
                 {
                     var go = current.m_GameObject;
-                    if (!go.m_Placeholder)
+                    if (!go.m_Placeholder || part.EndsWith("(Clone)"))
                         return null;
                     next = new GameObject(part, true, go.m_Asset).transform;
                     next.m_Parent = current;

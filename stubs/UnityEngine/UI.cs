@@ -45,6 +45,8 @@ namespace UnityEngine.UI
         [SerializeField] Color m_Color = Color.white;
         [SerializeField] bool m_RaycastTarget = true;
         [SerializeField] Material m_Material;
+        // What a graphic with no material of its own draws with (Unity's default UI material).
+        static readonly Material s_DefaultMaterial = new Material(Shader.Find("UI/Default"));
 
         public virtual Color color
         {
@@ -60,7 +62,7 @@ namespace UnityEngine.UI
 
         public virtual Material material
         {
-            get { return m_Material; }
+            get { return m_Material ?? s_DefaultMaterial; }
             set { m_Material = value; }
         }
 

@@ -28,6 +28,7 @@ public sealed class GameRun : IDisposable
         // The game keeps its state in statics; a new run starts from none, as a new process would.
         Contexts.sharedInstance = new Contexts();
         ((System.Collections.IDictionary)typeof(DataManager).GetField("_data", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+        ForgetSceneLookups();
         Engine.persistentDataPath = this.dataPath;
         controller = new GameObject("GameController").AddComponent<GameController>();
         Frames(2);
@@ -74,6 +75,35 @@ public sealed class GameRun : IDisposable
             }
         }
         return null;
+    }
+
+    /// <summary>
+    /// Starts the servers' stand-in (stubs/Server) on a free loopback port over folder and points
+    /// the hosts the game names at it; call it before the run starts. Dispose it at the end.
+    /// </summary>
+    public static GameServer Serve(string folder)
+    {
+        var server = GameServer.Start(folder);
+        foreach (var host in new[] { "assets.example", "assets.songgame.example", "rank-api.example", "rank-service.example" })
+        {
+            Engine.hostRedirects[host] = server.url;
+        }
+        return server;
+    }
+
+    /// <summary>
+    /// GameObjectCache keeps the scene objects it looked up in statics; a new process starts without
+    /// them (two lists it refills when empty, the rest when null).
+    /// </summary>
+    static void ForgetSceneLookups()
+    {
+        foreach (var field in typeof(GameObjectCache).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+        {
+            field.SetValue(null, field.Name.StartsWith("_comboStep") ? new System.Collections.Generic.List<GameObject>() : null);
+        }
+        // The battle's touch checker and guide hands look theirs up again when these are unset.
+        typeof(TouchKeyChecker).GetField("_isInited", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        typeof(GuideHand).GetField("rootGo", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
     public void Dispose()

@@ -117,12 +117,10 @@ namespace Sources.Mono.Views.Ui.MainUI
                 Invoke(nameof(LocalLastPlaySong), Time.deltaTime);
             }
 
-            // The subscription badge and the button both start hidden here. OnAnyVip and
-            // OnAnyVipRemoved show one of them later.
-            var isVip = false;
+            // The subscription badge or the button shows by the VIP state restored at start.
+            // OnAnyVip and OnAnyVipRemoved switch them later.
+            var isVip = _contexts.billing.isVip;
             ShowVipView(isVip);
-            vipImg.gameObject.SetActive(false);
-            vipButton.gameObject.SetActive(false);
 
             _starGo = Resources.Load<GameObject>("Prefabs/Effect/huangguan_dh_02");
             _energyGo = Resources.Load<GameObject>("Prefabs/Effect/tili_ftl_dh_01");
