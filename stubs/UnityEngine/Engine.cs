@@ -497,8 +497,15 @@ namespace UnityEngine
             Object mapped;
             if (value is Object && map.TryGetValue((Object)value, out mapped))
                 return mapped;
-            if (value is Events.UnityEventBase)
-                return Activator.CreateInstance(value.GetType());
+            var unityEvent = value as Events.UnityEventBase;
+            if (unityEvent != null)
+            {
+                // Calls set up in the prefab are kept, pointed at the copies; runtime listeners are not.
+                var copy = (Events.UnityEventBase)Activator.CreateInstance(value.GetType());
+                foreach (var call in unityEvent.m_PersistentCalls)
+                    copy.m_PersistentCalls.Add(new KeyValuePair<Object, MethodInfo>((Object)CopyValue(call.Key, map), call.Value));
+                return copy;
+            }
             var array = value as Array;
             if (array != null)
             {

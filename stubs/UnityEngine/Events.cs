@@ -1,7 +1,8 @@
-// Stand-in for UnityEngine.Events: UnityEvent and its generic forms call their listeners in the
-// order they were added.
+// Stand-in for UnityEngine.Events: UnityEvent and its generic forms call the calls set up in the
+// prefab (persistent calls), then their listeners in the order they were added.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -15,14 +16,20 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         internal readonly List<Delegate> m_Listeners = new List<Delegate>();
+        internal readonly List<KeyValuePair<Object, MethodInfo>> m_PersistentCalls = new List<KeyValuePair<Object, MethodInfo>>();
 
         public void RemoveAllListeners()
         {
             m_Listeners.Clear();
         }
 
-        internal Delegate[] Listeners()
+        internal Delegate[] Listeners(params object[] args)
         {
+            foreach (var call in m_PersistentCalls.ToArray())
+            {
+                if (call.Key != null)
+                    call.Value.Invoke(call.Key, args);
+            }
             return m_Listeners.ToArray();
         }
     }
@@ -52,7 +59,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0)
         {
-            foreach (UnityAction<T0> listener in Listeners())
+            foreach (UnityAction<T0> listener in Listeners(arg0))
                 listener(arg0);
         }
     }
@@ -67,7 +74,7 @@ namespace UnityEngine.Events
 
         public void Invoke(T0 arg0, T1 arg1)
         {
-            foreach (UnityAction<T0, T1> listener in Listeners())
+            foreach (UnityAction<T0, T1> listener in Listeners(arg0, arg1))
                 listener(arg0, arg1);
         }
     }

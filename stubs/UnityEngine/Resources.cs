@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using Newtonsoft.Json;
@@ -151,8 +152,10 @@ namespace UnityEngine
     ///   "transforms": { "": { "position": [0, 918, 0], "rotation": [45, 0, 0] },   local place of the
     ///                   "KeyPanel/perfectLine": { "position": [0, -300, 0], "size": [750, 600] } },
     ///                                     root ("") or of a child by path, rotation in Euler degrees
-    ///   "values": { "UnityEngine.ParticleSystem": { "m_Loop": false } }   serialized values of a
-    /// }                                   root component
+    ///   "values": { "UnityEngine.ParticleSystem": { "m_Loop": false } },   serialized values of a
+    ///                                     root component
+    ///   "calls": { "AssetDownloadProgressListener._event": "LoadSongPanel.OnDownload" }   a root
+    /// }            component's UnityEvent field -> the root component method it calls (a persistent call)
     /// Fields of engine types (GameObject, Transform, engine components) always get blank children,
     /// Sprite fields blank sprites.
     /// </summary>
@@ -167,6 +170,7 @@ namespace UnityEngine
             public string tag;
             public Dictionary<string, Place> transforms = new Dictionary<string, Place>();
             public Dictionary<string, JObject> values = new Dictionary<string, JObject>();
+            public Dictionary<string, string> calls = new Dictionary<string, string>();
         }
 
         sealed class Place
@@ -225,6 +229,15 @@ namespace UnityEngine
                 pair.Value.Apply(pair.Key == "" ? root.transform : root.transform.Find(pair.Key));
             foreach (var pair in description.values)
                 JsonUtility.FromJsonOverwrite(pair.Value.ToString(), root.GetComponent(FindType(pair.Key)));
+            foreach (var pair in description.calls)
+            {
+                var source = pair.Key.Split('.');
+                var target = pair.Value.Split('.');
+                var owner = root.GetComponent(FindType(source[0]));
+                var unityEvent = (Events.UnityEventBase)Engine.SerializedFields(owner.GetType()).First(f => f.Name == source[1]).GetValue(owner);
+                var receiver = root.GetComponent(FindType(target[0]));
+                unityEvent.m_PersistentCalls.Add(new KeyValuePair<Object, MethodInfo>(receiver, receiver.GetType().GetMethod(target[1])));
+            }
             return root;
         }
 

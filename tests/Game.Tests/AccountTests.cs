@@ -6,6 +6,7 @@ using System.Net.Http;
 using System.Reflection;
 using Entitas;
 using Newtonsoft.Json;
+using Sources.Mono.Views.Ui.LoadingUI;
 using Sources.Mono.Views.Ui.MainUI;
 using Sources.Mono.Views.Ui.LoginUI;
 using Sources.Mono.Views.Ui.Misc;
@@ -35,7 +36,7 @@ public class AccountTests
         File.WriteAllText(Path.Combine(folder, "asset-version.json"), JsonConvert.SerializeObject(list));
         File.WriteAllText(Path.Combine(folder, "Configs/songlib.json"), File.ReadAllText(Path.Combine(resources, "Configs/songlib.json")).Replace("River Lights", "River Lights (Live)"));
         File.Copy(Path.Combine(resources, "SongJson/json_102.bytes"), Path.Combine(folder, "SongJson/json_102.bytes"));
-        File.Copy(Path.Combine(resources, "Mp3/mp3_102.mp3"), Path.Combine(folder, "Mp3/mp3_102.mp3"));
+        File.WriteAllBytes(Path.Combine(folder, "Mp3/mp3_102.mp3"), new byte[4096]);
         return folder;
     }
 
@@ -60,11 +61,14 @@ public class AccountTests
             Assert.Equal(2, songlib.patchVersion.value);
             Assert.Equal("River Lights (Live)", run.contexts.songLib.GetEntityWithSongId("102").name.value);
 
-            // Song 102's chart and mp3 are fetched when its battle starts.
+            // Song 102's chart and mp3 are fetched when its battle starts, the load panel showing
+            // the progress; then the battle goes on with them.
             Cell(run, 2).OnPlay();
+            var loading = Open<LoadSongPanel>(run, "Ui/LoadingUI/LoadSongPanel");
             var chart = run.contexts.asset.GetEntityWithAssetId("json_102");
             var mp3 = run.contexts.asset.GetEntityWithAssetId("mp3_102");
-            Assert.True(run.Until(() => chart.hasPatchVersion && mp3.hasPatchVersion));
+            Assert.True(run.Until(() => run.contexts.battle.hasBattleState && run.contexts.battle.battleState.state == BattleStateComponent.State.Ready));
+            Assert.Equal("100%", loading.progressText.text);
             Assert.Equal(2, chart.patchVersion.value);
             Assert.Equal(2, mp3.patchVersion.value);
             Assert.Equal(File.ReadAllBytes(Path.Combine(Engine.resourcesPath, "SongJson/json_102.bytes")), File.ReadAllBytes(Path.Combine(run.dataPath, "Songs/json_102.dormezo")));
