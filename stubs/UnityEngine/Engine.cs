@@ -470,6 +470,7 @@ namespace UnityEngine
         static GameObject CloneObjects(GameObject source, Dictionary<Object, Object> map, bool asset)
         {
             var go = new GameObject(source.name, source.m_Placeholder, asset);
+            go.m_Described = source.m_Described;
             go.m_ActiveSelf = source.m_ActiveSelf;
             go.tag = source.tag;
             map[source] = go;

@@ -14,6 +14,9 @@ namespace UnityEngine
         [NonSerialized] internal bool m_Placeholder;
         // Part of a loaded prefab: no lifecycle, not found by Find.
         [NonSerialized] internal bool m_Asset;
+        // The root of a described prefab or scene object: it holds just the components its
+        // description names, so GetComponent adds none.
+        [NonSerialized] internal bool m_Described;
         [NonSerialized] readonly Transform m_Transform;
         [NonSerialized] string m_Tag = "Untagged";
 
@@ -110,7 +113,7 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(component))
                     return component;
             }
-            if (m_Placeholder && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+            if (m_Placeholder && !m_Described && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
                 return AddComponent(type, true);
             return null;
         }

@@ -157,7 +157,8 @@ namespace UnityEngine
     ///   "calls": { "AssetDownloadProgressListener._event": "LoadSongPanel.OnDownload" }   a root
     /// }            component's UnityEvent field -> the root component method it calls (a persistent call)
     /// Fields of engine types (GameObject, Transform, engine components) always get blank children,
-    /// Sprite fields blank sprites.
+    /// Sprite fields blank sprites. The root holds just the components named (GetComponent adds no
+    /// other); its children are placeholders.
     /// </summary>
     static class PrefabLoader
     {
@@ -200,6 +201,7 @@ namespace UnityEngine
             if (!File.Exists(file))
                 return root;
             var description = JsonConvert.DeserializeObject<Description>(File.ReadAllText(file));
+            root.m_Described = true;
             var components = new List<Component>();
             foreach (var typeName in description.components)
             {

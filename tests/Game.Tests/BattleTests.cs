@@ -356,12 +356,14 @@ public class BattleTests
     }
 
     [Fact]
-    public void ExtraLifeAdPauseContinueAndExitButtons()
+    public void ExtraLifeAdPauseContinueAndExitButtonsThenTheFreeEnergyOffer()
     {
         using (var run = Run())
         {
             var battle = run.contexts.battle;
             var panel = Play(run, 2);
+            // The battle panel hides the main panel under it.
+            Assert.False(run.View<MainPanel>("Ui/MainUI/MainPanel").gameObject.activeSelf);
             // From list 2 on, the life ad and speed buttons show.
             Assert.True(panel.adBtn.gameObject.activeSelf);
             Assert.Equal("+1", panel.adLifeText.text);
@@ -396,6 +398,15 @@ public class BattleTests
             Result(run).OnHome();
             Assert.True(run.Until(() => State(run) == BattleStateComponent.State.None));
             Assert.NotNull(run.View<MainPanel>("Ui/MainUI/MainPanel"));
+
+            // Back home after a first battle, a player without VIP is offered free energy; taking
+            // it lets a song start and play with no energy left, charging none.
+            Popup<VipFreeEnergyPanel>(run, "Ui/VipUI/VipFreeEnergyPanel").OnSure();
+            Assert.NotEqual(0, run.contexts.userState.userVipFreeEnergyTime.value);
+            run.contexts.userState.ReplaceEnergy(0);
+            Start(run, Play(run, 2));
+            Assert.Equal(0, run.contexts.userState.energy.value);
+            Assert.Equal(0, Opened(run, "Ui/Misc/EnergyPanel"));
         }
     }
 
