@@ -2,7 +2,6 @@
 // com.dormezo.dormezo_library.video.YoutubePlayer): no picture or sound. Its play time runs with the
 // frame time while it plays, and it reports each state to the simulator's VideoListener
 // ("Simulator(Clone)".OnVideoStateChange) on the next frame, as a native callback arrives.
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Native
@@ -15,7 +14,7 @@ namespace Native
         const int Resume = 5;
         const int Paused = 6;
 
-        static View s_View;
+        static Clock s_Clock;
         static float s_Time;
         static bool s_Playing;
 
@@ -55,26 +54,20 @@ namespace Native
 
         static void Report(int state)
         {
-            if (s_View == null)
+            if (s_Clock == null)
             {
-                s_View = new GameObject("YoutubePlayerView").AddComponent<View>();
+                s_Clock = new GameObject("YoutubePlayerView").AddComponent<Clock>();
             }
-            s_View.reports.Enqueue(state);
+            NativeCallbacks.Send("Simulator(Clone)", "OnVideoStateChange", state.ToString());
         }
 
-        sealed class View : MonoBehaviour
+        sealed class Clock : MonoBehaviour
         {
-            public readonly Queue<int> reports = new Queue<int>();
-
             void Update()
             {
                 if (s_Playing)
                 {
                     s_Time += Time.deltaTime;
-                }
-                while (reports.Count > 0)
-                {
-                    Engine.SendMessage("Simulator(Clone)", "OnVideoStateChange", reports.Dequeue().ToString());
                 }
             }
         }
