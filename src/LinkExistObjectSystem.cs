@@ -21,8 +21,6 @@ public class LinkExistObjectSystem : IInitializeSystem
     {
         // The UI root must exist before InitUISystem opens the first panel under it.
         Link(GameObject.Find("Canvas").GetComponent<UIRootView>());
-        // ParentListener puts each panel under its parent entity's view, the root's too.
-        _contexts.ui.uIRootEntity.AddView(GameObject.Find("Canvas"));
         Link(Camera.main.GetComponent<CameraController>());
     }
 
@@ -34,6 +32,9 @@ public class LinkExistObjectSystem : IInitializeSystem
     {
         view.InitializeView(_contexts, null);
         var entity = view.GetComponent<EntityLink>().entity;
+        // Like a loaded view, the entity gets its object as View; ParentListener puts each panel
+        // under the root's.
+        ((IViewEntity)entity).AddView(view.gameObject);
         foreach (var listener in view.GetComponents<IEventListener>())
         {
             listener.RegisterListeners(_contexts, entity);
