@@ -26,7 +26,7 @@ public class ServicesTests
         using (var run = new GameRun())
         {
             var state = run.contexts.userState;
-            var main = Main(run);
+            var main = MainPanelOf(run);
             // Spending from full starts the recovery timer; spending below full leaves it running.
             Spend(run, 2);
             var stamp = state.energyTimestamp.value;
@@ -58,7 +58,7 @@ public class ServicesTests
         using (var run = new GameRun())
         {
             var state = run.contexts.userState;
-            var main = Main(run);
+            var main = MainPanelOf(run);
             // At full energy the panel shows a toast instead of the ad.
             Open<EnergyPanel>(run, main.OnEnergy, EnergyPanelAsset).OnAd();
             run.Frames(2);
@@ -88,7 +88,7 @@ public class ServicesTests
         using (var run = new GameRun())
         {
             var state = run.contexts.userState;
-            var main = Main(run);
+            var main = MainPanelOf(run);
             // Too few coins for a song: its buy button opens the coin panel for that song.
             state.ReplaceCoin(50);
             Cell(main, "City Swing").OnBuy();
@@ -180,7 +180,7 @@ public class ServicesTests
         using (var run = new GameRun())
         {
             var state = run.contexts.userState;
-            var main = Main(run);
+            var main = MainPanelOf(run);
             var log = Log();
             var settings = Open<SettingPanel>(run, main.OnHeadBtn, "Ui/SettingUI/SettingPanel");
             Assert.Equal("1.0.0", settings.txtVersion.text);
@@ -263,7 +263,7 @@ public class ServicesTests
     {
         using (var run = new GameRun())
         {
-            var main = Main(run);
+            var main = MainPanelOf(run);
             Assert.Same(GameObject.Find("SoundPlayer").GetComponent<SoundPlayer>(), SoundPlayer.Instance);
             main.OnAllSongs();
             // The main panel plays the main effect of the UI effect camera (the phone isn't low-end).
@@ -284,7 +284,7 @@ public class ServicesTests
         }
     }
 
-    static MainPanel Main(GameRun run)
+    static MainPanel MainPanelOf(GameRun run)
     {
         run.Frames(5);
         return run.View<MainPanel>("Ui/MainUI/MainPanel");
