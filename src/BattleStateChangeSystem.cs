@@ -278,6 +278,11 @@ public class BattleStateChangeSystem : ReactiveSystem<BattleEntity>
         int oriCoinValue = this._contexts.userState.coin.value;
         // 增加金币
         var currCoinValue = oriCoinValue + this._contexts.config.obtainCoinPerStar.value * this._contexts.battle.stars.value;
+        // A VIP gets the extra coins a star that the result screen shows.
+        if (this._contexts.billing.isVip)
+        {
+            currCoinValue += this._contexts.config.vipCoinAddition.value * this._contexts.battle.stars.value;
+        }
         var coinEntity = this._contexts.userState.CreateEntity();
         coinEntity.AddObtainCoin(oriCoinValue, currCoinValue, CoinChangeWay.BattleReward);
         // Passing false defers the visible coin refresh until the fly animation is replayed.

@@ -227,7 +227,7 @@ public class BattleTests
         using (var run = Run())
         {
             var contexts = run.contexts;
-            // A VIP plays for no energy and sees the VIP coin addition on the result screen.
+            // A VIP plays for no energy and gets the VIP coin addition on the result.
             Engine.SendMessage("GameController", "OnPurchasesInfoUpdate", "{\"" + BillingConsts.SkuVipWeekly + "\":{\"isPurchased\":1,\"isPending\":0,\"isAcknowledged\":1}}");
             PlaySong(run, 3);
             // The song has swipe, long swipe, link and bend keys this player never played.
@@ -256,7 +256,8 @@ public class BattleTests
             var result = Result(run);
             Assert.Equal(1, contexts.userState.totalPlayTimes.value);
             Assert.Equal(5, contexts.userState.totalStars.value);
-            Assert.Equal(225, contexts.userState.coin.value);
+            // 5 coins a star, and the VIP's 2 a star.
+            Assert.Equal(235, contexts.userState.coin.value);
             // Five stars unlock the lists that need three.
             Assert.Equal(new[] { 4, 5 }, contexts.ui.newSongs.songIndexs.OrderBy(i => i));
 
@@ -265,9 +266,9 @@ public class BattleTests
             Assert.Equal("27", result.scoreText.text);
             Assert.Equal("25", result.coinText.text);
             result.OnAd();
-            // The screen counts up to 5 a star, 20 for the ad and the VIP's 2 a star; 20 is paid.
+            // The screen counts up to 5 a star, 20 for the ad and the VIP's 2 a star; the ad pays 20.
             Assert.True(run.Until(() => result.coinText.text == "55"));
-            Assert.Equal(245, contexts.userState.coin.value);
+            Assert.Equal(255, contexts.userState.coin.value);
 
             result.OnHome();
             Assert.True(run.Until(() => Opened(run, "Ui/ResultUI/ResultPanel") == 0 && Opened(run, "Ui/BattleUI/BattlePanel") == 0));
