@@ -108,10 +108,16 @@ public sealed class GameServer : IDisposable
             else
                 response.OutputStream.Write(body, 0, body.Length);
         }
-        catch (Exception e)
+        catch (Exception e) when (!(e is ObjectDisposedException || e is HttpListenerException))
         {
             Console.Error.WriteLine(e);
             response.StatusCode = 500;
+        }
+        catch (Exception)
+        {
+            // The request was cut off (the client left or the server stopped): no one is left to answer.
+            response.Abort();
+            return;
         }
         response.Close();
     }
