@@ -1,7 +1,9 @@
 // Stand-in for DOTween Pro's DOTweenAnimation (the tween set up on a prefab): a paused timed
-// tween of the set duration and delay that DOPlay starts; it animates no property.
+// tween of the set duration and delay that DOPlay starts; it animates no property. Its
+// onComplete event (set on the prefab) is invoked when the tween completes.
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace DG.Tweening
 {
@@ -15,10 +17,11 @@ namespace DG.Tweening
         public string id = "";
         public float delay;
         public float duration = 1f;
+        public UnityEvent onComplete = new UnityEvent();
 
         void Awake()
         {
-            tween = DOTween.Sequence().AppendInterval(duration).SetDelay(delay);
+            tween = DOTween.Sequence().AppendInterval(duration).SetDelay(delay).OnComplete(onComplete.Invoke);
             tween.target = this;
             tween.isPlaying = false;
         }

@@ -473,6 +473,7 @@ namespace UnityEngine
             go.m_Described = source.m_Described;
             go.m_ActiveSelf = source.m_ActiveSelf;
             go.tag = source.tag;
+            go.transform.m_Made.UnionWith(source.transform.m_Made);
             map[source] = go;
             map[source.transform] = go.transform;
             foreach (var component in source.m_Components)

@@ -154,11 +154,12 @@ namespace UnityEngine
     ///                                     root ("") or of a child by path, rotation in Euler degrees
     ///   "values": { "UnityEngine.ParticleSystem": { "m_Loop": false } },   serialized values of a
     ///                                     root component
-    ///   "calls": { "AssetDownloadProgressListener._event": "LoadSongPanel.OnDownload" }   a root
+    ///   "calls": { "AssetDownloadProgressListener._event": "LoadSongPanel.OnDownload" }   a
     /// }            component's UnityEvent field -> the root component method it calls (a persistent call)
     /// Fields of engine types (GameObject, Transform, engine components) always get blank children,
     /// Sprite fields blank sprites. The root holds just the components named (GetComponent adds no
-    /// other); its children are placeholders.
+    /// other); its children are placeholders. A component named in "components", "values" or a
+    /// call's source may stand on a child, by its path: "btnsAnim/DOTweenAnimation.onComplete".
     /// </summary>
     static class PrefabLoader
     {
@@ -205,9 +206,12 @@ namespace UnityEngine
             var components = new List<Component>();
             foreach (var typeName in description.components)
             {
-                var type = FindType(typeName);
+                var slash = typeName.LastIndexOf('/');
+                var type = FindType(typeName.Substring(slash + 1));
                 if (type == null)
                     Debug.LogError("Prefab " + path + ": no component type " + typeName);
+                else if (slash >= 0)
+                    root.transform.Find(typeName.Substring(0, slash)).m_GameObject.AddComponent(type, true);
                 else
                     components.Add(root.AddComponent(type, false));
             }
@@ -230,17 +234,25 @@ namespace UnityEngine
             foreach (var pair in description.transforms)
                 pair.Value.Apply(pair.Key == "" ? root.transform : root.transform.Find(pair.Key));
             foreach (var pair in description.values)
-                JsonUtility.FromJsonOverwrite(pair.Value.ToString(), root.GetComponent(FindType(pair.Key)));
+                JsonUtility.FromJsonOverwrite(pair.Value.ToString(), Part(root, pair.Key));
             foreach (var pair in description.calls)
             {
-                var source = pair.Key.Split('.');
+                var dot = pair.Key.LastIndexOf('.');
                 var target = pair.Value.Split('.');
-                var owner = root.GetComponent(FindType(source[0]));
-                var unityEvent = (Events.UnityEventBase)Engine.SerializedFields(owner.GetType()).First(f => f.Name == source[1]).GetValue(owner);
+                var owner = Part(root, pair.Key.Substring(0, dot));
+                var unityEvent = (Events.UnityEventBase)Engine.SerializedFields(owner.GetType()).First(f => f.Name == pair.Key.Substring(dot + 1)).GetValue(owner);
                 var receiver = root.GetComponent(FindType(target[0]));
                 unityEvent.m_PersistentCalls.Add(new KeyValuePair<Object, MethodInfo>(receiver, receiver.GetType().GetMethod(target[1])));
             }
             return root;
+        }
+
+        /// <summary>The component a key names: "Type" on the root, or "child/path/Type" on a child.</summary>
+        static Component Part(GameObject root, string key)
+        {
+            var slash = key.LastIndexOf('/');
+            var owner = slash < 0 ? root : root.transform.Find(key.Substring(0, slash)).m_GameObject;
+            return owner.GetComponent(FindType(key.Substring(slash + 1)));
         }
 
         /// <summary>The prefab(s) a field points to; with a parent, copies held as parts of it.</summary>

@@ -10,6 +10,7 @@ namespace UnityEngine
     {
         [NonSerialized] internal Transform m_Parent;
         [NonSerialized] internal readonly List<Transform> m_Children = new List<Transform>();
+        [NonSerialized] internal readonly HashSet<string> m_Made = new HashSet<string>();
         [SerializeField] Vector3 m_LocalPosition;
         [SerializeField] Quaternion m_LocalRotation = Quaternion.identity;
         [SerializeField] Vector3 m_LocalScale = Vector3.one;
@@ -124,8 +125,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Finds a child by name or path ("a/b"), inactive ones too. On a placeholder a missing
-        /// child is made as a blank placeholder, unless it is named as a copy ("…(Clone)"): those
-        /// exist only once the code instantiates them.
+        /// child is made once as a blank placeholder (renamed or destroyed, it is gone), unless it
+        /// is named as a copy ("…(Clone)"): those exist only once the code instantiates them.
         /// </summary>
         public Transform Find(string n)
         {
@@ -144,7 +145,7 @@ namespace UnityEngine
                 if (next == null)
                 {
                     var go = current.m_GameObject;
-                    if (!go.m_Placeholder || part.EndsWith("(Clone)"))
+                    if (!go.m_Placeholder || part.EndsWith("(Clone)") || !current.m_Made.Add(part))
                         return null;
                     next = new GameObject(part, true, go.m_Asset).transform;
                     next.m_Parent = current;

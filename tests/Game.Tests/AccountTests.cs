@@ -94,9 +94,7 @@ public class AccountTests
         using (var run = new GameRun())
         {
             run.Frames(3);
-            var vipButton = run.View<MainPanel>("Ui/MainUI/MainPanel").vipButton.GetComponent<VipButton>();
-            run.Frames(1);
-            vipButton.OnVip();
+            run.View<MainPanel>("Ui/MainUI/MainPanel").vipButton.GetComponent<VipButton>().OnVip();
             var shop = Open<VipShopPanel>(run, "Ui/VipUI/VipShopPanel");
             // Buying before the store has told the prices only shows a toast.
             shop.OnWeeklyBtn();

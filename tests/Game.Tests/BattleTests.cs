@@ -193,6 +193,7 @@ public class BattleTests
             contexts.battle.ReplaceBattleStep("999", BattleStep.ValidateSongId);
             run.Frames(2);
             Assert.Contains(contexts.ui.GetEntitiesWithAsset("Ui/Misc/Toast"), e => e.message.value == "This song is not available.");
+            Assert.True(run.Until(() => Opened(run, "Ui/Misc/Toast") == 0));
 
             // No energy, no VIP and no free window: the energy panel opens and the song waits.
             contexts.userState.ReplaceEnergy(0);
@@ -270,6 +271,13 @@ public class BattleTests
             Assert.True(run.Until(() => result.coinText.text == "55"));
             Assert.Equal(255, contexts.userState.coin.value);
 
+            // Home is usable once the buttons have come in.
+            Assert.False(result.homeBtn.interactable);
+            Assert.True(run.Until(() => result.homeBtn.interactable));
+            // Every hit effect has stopped and gone back to its pool.
+            var hits = GameObjectCache.ForegroundCanvas.GetComponentsInChildren<BattleParticleStoppedScript>(true);
+            Assert.NotEmpty(hits);
+            Assert.DoesNotContain(hits, h => h.gameObject.activeSelf);
             result.OnHome();
             Assert.True(run.Until(() => Opened(run, "Ui/ResultUI/ResultPanel") == 0 && Opened(run, "Ui/BattleUI/BattlePanel") == 0));
             Assert.Equal(BattleStateComponent.State.None, State(run));

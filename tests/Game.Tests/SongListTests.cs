@@ -223,6 +223,14 @@ public class SongListTests
             var unlock = run.View<UnlockSongsPanel>("Ui/UnlockSongUI/UnlockSongsPanel");
             var cells = unlock.GetComponentsInChildren<Transform>(true).Where(t => t.name.StartsWith("cellModel")).ToArray();
             Assert.Equal(new[] { "Sky Film", "River Lights" }, cells.Select(c => c.Find("SongName").GetComponent<Text>().text));
+            // The panel counts the stars up, then shows each new song, and only then its close button.
+            Assert.Equal("0", unlock.totalStarsText.text);
+            Assert.False(cells.Any(c => c.gameObject.activeSelf) || unlock.closeBtn.enabled);
+            Assert.True(run.Until(() => cells[0].gameObject.activeSelf));
+            Assert.Equal("3", unlock.totalStarsText.text);
+            Assert.False(cells[1].gameObject.activeSelf || unlock.closeBtn.enabled);
+            Assert.True(run.Until(() => unlock.closeBtn.enabled));
+            Assert.True(cells[1].gameObject.activeSelf);
 
             // Its trial is on disc: the panel plays it on its own audio source.
             File.WriteAllBytes(TrialPath(run, "104"), Mp3(200));
