@@ -34,9 +34,16 @@ public static class ES3
                 __type = value.GetType().FullName + ", " + value.GetType().Assembly.GetName().Name,
                 value = JToken.FromObject(value, JsonSerializer.Create(Settings))
             };
-        var path = FullPath(DefaultFile);
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllText(path, JsonConvert.SerializeObject(entries, Formatting.Indented, Settings));
+        WriteEntries(entries);
+    }
+
+    public static void DeleteKey(string key)
+    {
+        var entries = ReadEntries();
+        if (entries.Remove(key))
+        {
+            WriteEntries(entries);
+        }
     }
 
     public static bool KeyExists(string key)
@@ -100,6 +107,13 @@ public static class ES3
             return new Dictionary<string, Entry>();
         }
         return JsonConvert.DeserializeObject<Dictionary<string, Entry>>(File.ReadAllText(path), Settings);
+    }
+
+    static void WriteEntries(Dictionary<string, Entry> entries)
+    {
+        var path = FullPath(DefaultFile);
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        File.WriteAllText(path, JsonConvert.SerializeObject(entries, Formatting.Indented, Settings));
     }
 
     class Entry

@@ -1,5 +1,6 @@
 // Stand-in for the phone's SDK starter (Java class com.dormezo.dormezo_library.SDKHelper): keeps the
 // ad config and the init config that NativeMgr hands over; the ad SDK serves ads only once both came.
+// Its start lets the sign-in service announce a kept account.
 using UnityEngine;
 
 namespace Native
@@ -19,6 +20,7 @@ namespace Native
         {
             initConfig = json;
             Debug.Log("SDKHelper Init: " + json);
+            SignInService.Resume();
         }
 
         internal static bool initialized

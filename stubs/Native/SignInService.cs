@@ -1,9 +1,13 @@
 // Stand-in for the sign-in and cloud-save service's Java side
 // (com.dormezo.dormezo_library.login.LoginHelper): signs in with this device's account of the chosen
-// provider and answers on the next frame through GameController's login callbacks. A test's own
-// calls may make the next login or logout fail, or give the next account a save from another device.
+// provider and answers on the next frame through GameController's login callbacks. The signed-in
+// account is kept beside the app's data until a logout, and announced at each start of the SDK. A
+// test's own calls may make the next login or logout fail, or give the next account a save from
+// another device.
 using System.Collections.Generic;
+using System.IO;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using UnityEngine;
 
 namespace Native
@@ -35,6 +39,11 @@ namespace Native
             s_CloudSave = json;
         }
 
+        static string AccountFile
+        {
+            get { return Path.Combine(Application.persistentDataPath, "SignInAccount.json"); }
+        }
+
         public static void login(int loginType)
         {
             var error = s_LoginError;
@@ -48,6 +57,7 @@ namespace Native
             Answer("OnLoginSuccess", "");
             if (save != null)
             {
+                File.WriteAllText(AccountFile, new JObject { { "UserInfo", JObject.Parse(save)["UserInfo"] } }.ToString());
                 Answer("OnRetrievedOldUserData", save);
                 return;
             }
@@ -57,7 +67,18 @@ namespace Native
             {
                 { "uid", uid }, { "name", s_Providers[loginType] + " player" }, { "avatar", "https://assets.songgame.example/avatar/" + uid + ".png" }
             };
-            Answer("OnRetrievedUserData", JsonConvert.SerializeObject(new Dictionary<string, object> { { "UserInfo", userInfo } }));
+            var account = JsonConvert.SerializeObject(new Dictionary<string, object> { { "UserInfo", userInfo } });
+            File.WriteAllText(AccountFile, account);
+            Answer("OnRetrievedUserData", account);
+        }
+
+        /// <summary>At the SDK's start, a kept account is signed in again and its user info retrieved, as at login.</summary>
+        internal static void Resume()
+        {
+            if (!File.Exists(AccountFile))
+                return;
+            Answer("OnInitLoginState", "");
+            Answer("OnRetrievedUserData", File.ReadAllText(AccountFile));
         }
 
         /// <summary>The player keeps the account's save from the other device.</summary>
@@ -67,6 +88,8 @@ namespace Native
 
         public static void logout()
         {
+            if (!s_LogoutFails)
+                File.Delete(AccountFile);
             Answer(s_LogoutFails ? "OnLogoutFail" : "OnLogoutSuccess", "");
             s_LogoutFails = false;
         }

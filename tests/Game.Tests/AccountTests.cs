@@ -156,13 +156,27 @@ public class AccountTests
             Assert.Null(run.View<LoginConflictPanel>("Ui/LoginUI/LoginConflictPanel"));
             Assert.Equal("google player", run.contexts.userInfo.userName.name);
 
-            // Logging out, confirmed in the message box, drops the account and the local progress.
+            // The phone keeps the session: at the next start the account is signed in again.
+            run.Restart();
+            Assert.True(run.Until(() => run.contexts.userInfo.hasUserAvatar));
+            Assert.True(run.contexts.login.isLogin);
+            Assert.Equal("google-player", run.contexts.userInfo.userId.Id);
+            Assert.Equal("google player", run.contexts.userInfo.userName.name);
+            Assert.Equal("https://assets.songgame.example/avatar/google-player.png", run.contexts.userInfo.userAvatar.avatar);
+
+            // Logging out, confirmed in the message box, drops the account and the local progress, for good.
             run.contexts.userState.ReplaceCoin(450);
+            run.View<MainPanel>("Ui/MainUI/MainPanel").songLists[0].GetComponentsInChildren<SongCellView>(false)[0].OnFavorite();
             Settings(run).OnBtnLogout();
             Open<MsgBoxView>(run, "Ui/Misc/MsgBoxView").OnBtn2();
             Assert.True(run.Until(() => !run.contexts.login.isLogin));
             Assert.False(run.contexts.userInfo.hasUserId);
             Assert.Equal(200, run.contexts.userState.coin.value);
+            run.Restart();
+            run.Frames(3);
+            Assert.False(run.contexts.login.isLogin || run.contexts.userInfo.hasUserId);
+            Assert.Equal(200, run.contexts.userState.coin.value);
+            Assert.Empty(run.contexts.songRecord.GetGroup(SongRecordMatcher.SongRecord).GetEntities());
 
             // An account saved on another device: the player keeps its progress.
             Native.SignInService.SaveFromOtherDevice("{\"UserInfo\":{\"uid\":\"fb-7\",\"name\":\"Ana\",\"avatar\":\"\"},"

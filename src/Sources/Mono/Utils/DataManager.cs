@@ -92,8 +92,17 @@ namespace Sources.Mono.Utils
             return "{}";
         }
 
+        /// <summary>
+        /// Drops the player's progress, the entries that the cloud save carries, from the cache
+        /// and from ES3.
+        /// </summary>
         public static void cleanData()
         {
+            foreach (var key in new[] { StorageKey.UserInfo, StorageKey.UserState, StorageKey.SongRecord })
+            {
+                _data.Remove(key);
+                ES3.DeleteKey(key);
+            }
         }
     }
 }
