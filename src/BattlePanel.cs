@@ -69,7 +69,7 @@ public static class MathB
 				Vector3 pos =  new Vector3( Mathf.Cos(rad), 0, Mathf.Sin(rad))  * radius;
 				Quaternion rot = Quaternion.LookRotation(pos - Vector3.zero);
 				GameObject go = GameObject.Instantiate(pf, pos, rot) as GameObject;
-
+				go.transform.SetParent(t);
 				balls.Add(go);
 			}
 		}
