@@ -364,9 +364,9 @@ public class BattleStepSystem : ReactiveSystem<BattleEntity>
         }
         var patchVersion = assetEntity.hasPatchVersion ? assetEntity.patchVersion.value : 0;
         var localVersion = assetEntity.hasLocalVersion ? assetEntity.localVersion.value : 0;
-        // A higher local version means the bundled resource is in use. On a tie, the downloaded
-        // file path is checked instead.
-        if (localVersion > patchVersion)
+        // A local version at least as high as the patch means the bundled resource is in use, as
+        // in AddBattleUI. Otherwise the downloaded file path is checked instead.
+        if (localVersion >= patchVersion)
         {
             if (!Services.Storage.ResourceFileExists(assetPath))
             {
