@@ -63,7 +63,7 @@ namespace LanvoVan.Scripts.Ad.Mgr
 
         public void OnAdShowFailed(string adPlaceId)
         {
-            onAdResult(this, AdEventType.ON_AD_SHOWED);
+            onAdResult(this, AdEventType.ON_AD_SHOW_FAILED);
         }
 
         public void OnAdClicked(string adPlaceId)
