@@ -117,7 +117,6 @@ namespace LanvoVan.Scripts.Ad.Mgr
                         this.ShowRewardAd(adPlaceId);
                     }
                 }, 1000, 1, PeTimeEnum.MILLISECOND);
-                AdMgr.OnAdEvent(AdType.REWARD, AdEventType.ON_AD_SHOW_FAILED, adPlaceId);
             }
         }
     }
