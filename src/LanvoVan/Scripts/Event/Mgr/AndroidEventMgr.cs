@@ -118,8 +118,8 @@ namespace LanvoVan.Scripts.Event.Mgr
         /// <param name="key"></param>
         public void user_unset(string[] key)
         {
-            // The generic call expects a string return value, which is discarded here.
-            JC.CallStatic<string>("user_unset", key);
+            // The key array is passed as a single argument and no return value is expected.
+            JC.CallStatic("user_unset", new object[] { key });
         }
 
         /// <summary>
