@@ -290,6 +290,11 @@ namespace LanvoVan.Scripts.Utils.Task
                 isRep = true;
                 return;
             });
+            if (isRep)
+            {
+                tmpTaskList[tmpTaskList.FindIndex(t => t.id == taskId)] = nextTask;
+            }
+
             if (isRep == false)
             {
                 IterateNormalTaskList(task =>
@@ -303,9 +308,13 @@ namespace LanvoVan.Scripts.Utils.Task
                         return;
                     }
                 );
+                if (isRep)
+                {
+                    normalTaskList[normalTaskList.FindIndex(t => t.id == taskId)] = nextTask;
+                }
             }
 
-            // true only means a task with this id exists in either list.
+            // true means a task with this id was found in either list and replaced.
             return isRep;
         }
 
