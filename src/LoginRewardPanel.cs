@@ -115,9 +115,9 @@ public class LoginRewardPanel : UnityGameView, IEventListener
             for (int i = 0; i < num; i++)
             {
                 Button item = Instantiate(boxBtnModel, mainLayout.transform);
-                Vector3 pos = item.transform.position;
+                Vector3 pos = item.transform.localPosition;
                 pos.x = posX[i];
-                item.transform.position = pos;
+                item.transform.localPosition = pos;
                 
                 int boxIndex = i;
                 item.onClick.RemoveAllListeners();
