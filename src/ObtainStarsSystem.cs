@@ -33,10 +33,12 @@ public class ObtainStarsSystem : ReactiveSystem<UserStateEntity> {
                     && item.songListItem.unlockStars <= nowStarsCount) {
                     list.Add(item.songListItem.index);
                     foreach (var s in item.songListItem.songs) {
-                        // An existing record is reset to zeros rather than duplicated.
-                        var songRecord = _contexts.songRecord.GetEntityWithSongRecord(s.ToString())
-                                         ?? _contexts.songRecord.CreateEntity();
-                        songRecord.ReplaceSongRecord(s.ToString(), 0, 0, false, false, false, false);
+                        // An existing record is kept as it is rather than duplicated.
+                        var songRecord = _contexts.songRecord.GetEntityWithSongRecord(s.ToString());
+                        if (songRecord == null) {
+                            songRecord = _contexts.songRecord.CreateEntity();
+                            songRecord.ReplaceSongRecord(s.ToString(), 0, 0, false, false, false, false);
+                        }
                     }
                 }
             }

@@ -213,8 +213,11 @@ public class SongListTests
             Assert.False(run.contexts.battle.hasBattleStep);
 
             // A battle result raises the stars from 0 to 3; back on the main panel the unlock shows.
+            // 102, free in list 2, stays a favourite when list 5 unlocks it too.
+            Cells(run, 0)[1].OnFavorite();
             run.contexts.userState.CreateEntity().AddObtainStars(0, 3);
             run.Frames(1);
+            Assert.True(run.contexts.songRecord.GetEntityWithSongRecord("102").songRecord.isFavorited);
             MainPanel(run).gameObject.SetActive(false);
             MainPanel(run).gameObject.SetActive(true);
             run.Frames(30);
