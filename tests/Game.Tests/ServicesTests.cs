@@ -234,6 +234,9 @@ public class ServicesTests
             Assert.Contains("EventHelper LogEvent DormezoClickMainSongPlay {\"song_id\":\"101\"}", log);
             Assert.Contains("EventHelper LogEvent DormezoApplicationPause {}", log);
             Assert.Contains("EventHelper user_set {\"latest_coin\":230}", log);
+            // An exception is reported once, though both of the game's log handlers see it.
+            Debug.LogException(new InvalidOperationException("lost"));
+            Assert.Single(log, l => l.StartsWith("EventHelper LogEvent DormezoException"));
             // A plain phone: no notch, no headphones.
             Assert.False(run.contexts.game.isLiuhai);
             Assert.Equal(0, DeviceUtils.getHeadsetType());

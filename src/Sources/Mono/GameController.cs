@@ -21,8 +21,10 @@ namespace Sources.Mono
         /// </summary>
         Systems _systems;
         private bool _press = false;
+        private int _mainThreadId;
         private void Awake()
         {
+            _mainThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
             // Both handlers report only LogType.Exception entries; the threaded one also sees logs
             // raised off the main thread.
             Application.logMessageReceived += HandleException;
@@ -436,7 +438,7 @@ namespace Sources.Mono
 
         void HandleExceptionThreaded(string condition, string stackTrace, UnityEngine.LogType type)
         {
-            if (type == UnityEngine.LogType.Exception)
+            if (type == UnityEngine.LogType.Exception && System.Threading.Thread.CurrentThread.ManagedThreadId != _mainThreadId)
             {
                 Debug.Log("GameController, HandleExceptionThreaded condition = " + condition + ", stackTrace = " + stackTrace);
                 AnalyticeUtils.ReportException(condition, stackTrace);
