@@ -520,6 +520,7 @@ namespace Sources.Mono.Utils
         /// 3 s fade so the fade is not started twice.
         /// </summary>
         static bool[] _comboStepAnimFadeoutFlag = new bool[] { true, true, true };
+        static Sequence[] _comboStepAnimFadeoutSeq = new Sequence[3];
         /// <summary>
         /// Step is 1 to 3 for a combo stage, or 0 to fade out every active stage.
         /// </summary>
@@ -546,6 +547,7 @@ namespace Sources.Mono.Utils
                     var seq = DOTween.Sequence();
                     int index = i;
                     _comboStepAnimFadeoutFlag[i] = false;
+                    _comboStepAnimFadeoutSeq[i] = seq;
                     seq.AppendInterval(3).OnComplete(() =>
                     {
                         anims[index].SetActive(false);
@@ -558,6 +560,12 @@ namespace Sources.Mono.Utils
             if (step != 0)
             {
                 var targetObj = anims[step - 1];
+                if (!_comboStepAnimFadeoutFlag[step - 1])
+                {
+                    _comboStepAnimFadeoutSeq[step - 1].Kill();
+                    _comboStepAnimFadeoutFlag[step - 1] = true;
+                    targetObj.SetActive(false);
+                }
                 // A stage that is already shown is not restarted, so the sound and burst play only
                 // when the stage changes.
                 if (!targetObj.activeSelf)
