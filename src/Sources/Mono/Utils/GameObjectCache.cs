@@ -518,7 +518,7 @@ namespace Sources.Mono.Utils
                 // This stays null while MainPanel(Clone) is not under Canvas, so a miss is not
                 // cached and the lookup is retried on the next read. An object named Canvas must
                 // exist.
-                if (_mainScrollLayout is null)
+                if (_mainScrollLayout == null)
                 {
                     var mainUI = GameObject.Find("Canvas").transform.Find("MainPanel(Clone)");
                     if(mainUI!=null)
