@@ -21,11 +21,11 @@ namespace Sources.Mono.Utils
             string finalText = value;
             
             // Cuts three characters below the visible count and adds one ellipsis. For example,
-            // with 20 of 25 characters visible, the first 17 characters plus "…" are shown. At
-            // least three characters must be visible.
+            // with 20 of 25 characters visible, the first 17 characters plus "…" are shown. With
+            // fewer than three characters visible, only the ellipsis is shown.
             if (value.Length > numberOfCharactersThatWillActuallyRender)
            {
-               finalText = value.Substring(0, numberOfCharactersThatWillActuallyRender - 3);
+               finalText = value.Substring(0, Math.Max(0, numberOfCharactersThatWillActuallyRender - 3));
                finalText += "…";
            }
 
