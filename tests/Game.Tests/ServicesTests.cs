@@ -216,6 +216,10 @@ public class ServicesTests
             Pick(run, languages, 0);
             Assert.Equal("English", LocalizationManager.CurrentLanguage);
             Assert.NotNull(Cell(main, "Morning Steps"));
+
+            // Opened again and closed untouched, the settings keep the saved video delay.
+            Open<SettingPanel>(run, main.OnHeadBtn, "Ui/SettingUI/SettingPanel").OnClose();
+            Assert.Equal(21, state.youtubeDelay.value);
         }
     }
 

@@ -53,6 +53,10 @@ namespace Sources.Mono.Views.Ui.SettingUI
             mp3SliderBar.setAction(RefreshMp3Slider);
             RefreshMp3Slider();
 
+            mvSliderBar.SetProcess((_contexts.userState.youtubeDelay.value / 1000f) - 0.022f);
+            mvSliderBar.setAction(RefreshMvSlider);
+            RefreshMvSlider();
+
             // Vibration defaults to on when no value has been saved yet.
             _isShock = !Storage.KeyExists("ShockState") || Storage.Load<bool>("ShockState");
             RefreshShockState(_isShock);
