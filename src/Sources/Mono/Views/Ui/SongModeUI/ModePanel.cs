@@ -75,8 +75,8 @@ namespace Sources.Mono.Views.Ui.SongModeUI
 
                 var level = songEntity.level.value;
                 modeBtns[i].gameObject.SetActive(true);
-                // A listener is added on every refresh and never removed. Refreshing the same
-                // buttons again stacks further handlers.
+                // Listeners from an earlier refresh are removed before the current one is added.
+                modeBtns[i].onClick.RemoveAllListeners();
                 modeBtns[i].onClick.AddListener(() =>
                 {
                     SoundPlayer.Instance.ButtonClick();
