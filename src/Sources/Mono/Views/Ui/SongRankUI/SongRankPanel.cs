@@ -189,6 +189,10 @@ namespace Sources.Mono.Views.Ui.SongRankUI
             else
             {
                 scoreText.text = "0";
+                for (var i = 0; i < 5; i++)
+                {
+                    starImages[i].overrideSprite = starSprite[1];
+                }
             }
 
             if (songs != null)
@@ -407,26 +411,7 @@ namespace Sources.Mono.Views.Ui.SongRankUI
             _loadingRankCounter--;
             if (_loadingRankCounter == 0)
             {
-                // The tab selected is the first difficulty, in level order, that has a song.
-                foreach (var id in _songIds)
-                {
-                    var se = _contexts.songLib.GetEntityWithSongId(id);
-                    if (se == null) continue;
-                    switch (se.level.value)
-                    {
-                        case 1:
-                            OnTabEasy();
-                            break;
-                        case 2:
-                            OnTabNorm();
-                            break;
-                        case 3:
-                            OnTabHard();
-                            break;
-                    }
-
-                    break;
-                }
+                SelectFirstTab();
             }
         }
 
@@ -467,8 +452,37 @@ namespace Sources.Mono.Views.Ui.SongRankUI
                     {
                         loadingAnim.gameObject.SetActive(false);
                         errorImg.gameObject.SetActive(true);
+                        _loadingRankCounter--;
+                        if (_loadingRankCounter == 0)
+                        {
+                            SelectFirstTab();
+                        }
                     }
                 });
+            }
+        }
+
+        private void SelectFirstTab()
+        {
+            // The tab selected is the first difficulty, in level order, that has a song.
+            foreach (var id in _songIds)
+            {
+                var se = _contexts.songLib.GetEntityWithSongId(id);
+                if (se == null) continue;
+                switch (se.level.value)
+                {
+                    case 1:
+                        OnTabEasy();
+                        break;
+                    case 2:
+                        OnTabNorm();
+                        break;
+                    case 3:
+                        OnTabHard();
+                        break;
+                }
+
+                break;
             }
         }
 
