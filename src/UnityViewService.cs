@@ -32,9 +32,10 @@ public class UnityViewService : IViewService,
 
     private GameObject Load(Contexts contexts, IEntity entity, string assetName)
     {
-        // The prefab is read from Resources under Prefabs/; Instantiate is called even if the load
-        // returns null.
-        var viewObject = Object.Instantiate((GameObject) Resources.Load("Prefabs/" + assetName));
+        // The prefab is read from Resources under Prefabs/; Instantiate is only called if the load
+        // finds it.
+        var prefab = (GameObject) Resources.Load("Prefabs/" + assetName);
+        var viewObject = prefab != null ? Object.Instantiate(prefab) : null;
         if (viewObject != null)
         {
             var controller = viewObject.GetComponent<IViewController>();
