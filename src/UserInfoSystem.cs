@@ -31,8 +31,8 @@ public class UserInfoSystem : ReactiveSystem<UserInfoEntity>, IInitializeSystem
 
     protected override void Execute(List<UserInfoEntity> entities)
     {
-        // The first batch after start-up is skipped, so values restored by Initialize are not
-        // written straight back.
+        // When Initialize restored saved values, the first batch after start-up is skipped, so
+        // they are not written straight back.
         if (isAutoSave)
         {
             // DoNotSave skips exactly one save and is then removed, so the next change saves
@@ -65,6 +65,10 @@ public class UserInfoSystem : ReactiveSystem<UserInfoEntity>, IInitializeSystem
         if (userInfo != null)
         {
             UserData.ReplaceUserInfo(userInfo);
+        }
+        else
+        {
+            isAutoSave = true;
         }
     }
 }
