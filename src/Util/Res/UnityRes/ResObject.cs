@@ -94,8 +94,9 @@ namespace Util.Res.UnityRes
                 return false;
             }
 
-            // On success the state becomes READY, but pending listeners are not invoked here.
+            // On success the state becomes READY and pending listeners get true.
             resLoadState = ResLoadState.READY;
+            OnResLoadDone(true);
             return true;
         }
 
