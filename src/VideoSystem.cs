@@ -6,8 +6,8 @@ using Sources.Mono.Utils;
 using UnityEngine;
 
 /// <summary>
-/// Reacts to the four video state flags on battle entities; each batch is handled by the first
-/// entity's flag only, then every entity in the batch is destroyed.
+/// Reacts to the four video state flags on battle entities; each entity in a batch is handled,
+/// newest first, then every entity in the batch is destroyed.
 /// </summary>
 public class VideoSystem : ReactiveSystem<BattleEntity>
 {
@@ -22,56 +22,63 @@ public class VideoSystem : ReactiveSystem<BattleEntity>
     {
         Debug.Log("VideoSystem Execute");
 
-        // Only the first collected entity decides which branch runs; later flags in the same frame
-        // are discarded by the destroy loop below.
-        var entity = entities[0];
-        if (entity.isVideoLoading)
+        // Every collected entity is handled, newest first: a success clears the loading flag
+        // raised in the same frame, so that flag no longer opens the loading view.
+        for (var i = entities.Count - 1; i >= 0; i--)
         {
-            //加载视频开始
-            Debug.Log("VideoSystem, video loading");
+            var entity = entities[i];
+            if (entity.isVideoLoading)
+            {
+                //加载视频开始
+                Debug.Log("VideoSystem, video loading");
 
-            PopLoadVideoView();
+                PopLoadVideoView();
 
-            // False tells the battle UI the video is not ready yet.
-            Signals.Get<Sources.Mono.Views.Ui.BattleUI.LoadVideoSignal>().Dispatch(false);
-        }
-        else if (entity.isVideoLoadSuccess)
-        {
-            //视频加载成功
-            Debug.Log("VideoSystem, video load success");
+                // False tells the battle UI the video is not ready yet.
+                Signals.Get<Sources.Mono.Views.Ui.BattleUI.LoadVideoSignal>().Dispatch(false);
+            }
+            else if (entity.isVideoLoadSuccess)
+            {
+                //视频加载成功
+                Debug.Log("VideoSystem, video load success");
 
-            // Clearing both flags on the context means a later loading or timeout flag will
-            // register as newly added again.
-            _contexts.battle.isVideoLoading = false;
-            _contexts.battle.isVideoLoadTimeout = false;
+                // Clearing both flags on the context means a later loading or timeout flag will
+                // register as newly added again.
+                _contexts.battle.isVideoLoading = false;
+                _contexts.battle.isVideoLoadTimeout = false;
 
-            CloseLoadVideoView();
+                CloseLoadVideoView();
 
-            // The error view is closed too, since a success can follow a timeout that already
-            // showed it.
-            CloseLoadFailView();
+                // The error view is closed too, since a success can follow a timeout that already
+                // showed it.
+                CloseLoadFailView();
 
-            Signals.Get<Sources.Mono.Views.Ui.BattleUI.LoadVideoSignal>().Dispatch(true);
-        }
-        else if (entity.isVideoLoadTimeout)
-        {
-            //视频加载超时
-            Debug.Log("VideoSystem, video load timeout");
+                Signals.Get<Sources.Mono.Views.Ui.BattleUI.LoadVideoSignal>().Dispatch(true);
+            }
+            else if (entity.isVideoLoadTimeout)
+            {
+                //视频加载超时
+                Debug.Log("VideoSystem, video load timeout");
 
-            PopLoadVideoErrorView();
+                PopLoadVideoErrorView();
 
-            Signals.Get<Sources.Mono.Views.Ui.BattleUI.LoadVideoSignal>().Dispatch(false);
-        }
-        else if (entity.isVideoPlayEnd)
-        {
-            //视频播放结束
-            Debug.Log("VideoSystem, video play end");
+                Signals.Get<Sources.Mono.Views.Ui.BattleUI.LoadVideoSignal>().Dispatch(false);
+            }
+            else if (entity.isVideoPlayEnd)
+            {
+                //视频播放结束
+                Debug.Log("VideoSystem, video play end");
+            }
         }
 
         // Destroying immediately keeps one-shot flags from being collected again.
         foreach (var e in entities)
         {
-            e.Destroy();
+            // A success has already destroyed the loading flag's entity.
+            if (e.isEnabled)
+            {
+                e.Destroy();
+            }
         }
     }
 
