@@ -370,7 +370,7 @@ public class BattleStepSystem : ReactiveSystem<BattleEntity>
         {
             if (!Services.Storage.ResourceFileExists(assetPath))
             {
-                Debug.Log("localVersion > patchVersion but " + assetPath + " is not exists, songId = " + songId);
+                Debug.Log("localVersion >= patchVersion but " + assetPath + " is not exists, songId = " + songId);
                 // The version that no longer matches a file is dropped, so later checks fall back
                 // to the other source.
                 assetEntity.RemoveLocalVersion();
