@@ -25,7 +25,6 @@ namespace Sources.Mono.Utils {
             // Both times are read as Unix seconds on the UTC calendar, so the day boundary is UTC
             // midnight, not local midnight.
             var dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-            dt = TimeZoneInfo.ConvertTimeToUtc(dt);
 
             // 1. 首先利用DateTime把long类型的时间（"yyyy-MM-dd HH:mm:ss"）转化为DateTime
             var d1 = dt.AddSeconds(time1);
