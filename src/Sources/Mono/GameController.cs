@@ -25,8 +25,8 @@ namespace Sources.Mono
         private void Awake()
         {
             _mainThreadId = System.Threading.Thread.CurrentThread.ManagedThreadId;
-            // Both handlers report only LogType.Exception entries; the threaded one also sees logs
-            // raised off the main thread.
+            // Both handlers report only LogType.Exception entries; the threaded one sees every log
+            // but reports only those raised off the main thread, which the other never sees.
             Application.logMessageReceived += HandleException;
             Application.logMessageReceivedThreaded += HandleExceptionThreaded;
 
