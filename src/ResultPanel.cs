@@ -57,6 +57,7 @@ public class ResultPanel : UnityGameView, IEventListener
 
     private bool _hasClickAd;
     private bool _hasOpenLuckyBoxPanel;
+    private bool _hasLuckyBoxReward;
 
     public DOTweenAnimation perfectAnim;
     public DOTweenAnimation greatAnim;
@@ -457,6 +458,7 @@ public class ResultPanel : UnityGameView, IEventListener
 
         if ("LuckyBoxPanelRewardAd".Equals(placeId))
         {
+            _hasLuckyBoxReward = true;
             // The lucky box ad pays double the result ad bonus.
             var adCoin = _contexts.config.resultAdCoin.value * 2;
             var coin = _contexts.config.obtainCoinPerStar.value * _contexts.battle.stars.value + adCoin;
@@ -869,11 +871,11 @@ public class ResultPanel : UnityGameView, IEventListener
     }
 
     /// <summary>
-    /// Subscribed to AdRewardSignal, the same signal as OnAdReward.
+    /// Subscribed to AdCloseSignal; after a lucky box reward, OnAdReward dispatches the close.
     /// </summary>
     public void OnAdClosed(string placeId)
     {
-        if ("LuckyBoxPanelRewardAd".Equals(placeId))
+        if ("LuckyBoxPanelRewardAd".Equals(placeId) && !_hasLuckyBoxReward)
         {
             Signals.Get<CloseLuckyBoxPanelSignal>().Dispatch(false);
         }
@@ -882,14 +884,14 @@ public class ResultPanel : UnityGameView, IEventListener
     public void RegisterListeners(Contexts contexts, IEntity entity)
     {
         Signals.Get<AdRewardSignal>().AddListener(OnAdReward);
-        Signals.Get<AdRewardSignal>().AddListener(OnAdClosed);
+        Signals.Get<AdCloseSignal>().AddListener(OnAdClosed);
         Signals.Get<CloseLuckyBoxPanelSignal>().AddListener(OnCloseLuckyBoxPanel);
     }
 
     private void OnDestroy()
     {
         Signals.Get<AdRewardSignal>().RemoveListener(OnAdReward);
-        Signals.Get<AdRewardSignal>().RemoveListener(OnAdClosed);
+        Signals.Get<AdCloseSignal>().RemoveListener(OnAdClosed);
         Signals.Get<CloseLuckyBoxPanelSignal>().RemoveListener(OnCloseLuckyBoxPanel);
 
         if (_coinEffects != null)

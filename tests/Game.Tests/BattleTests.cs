@@ -354,6 +354,10 @@ public class BattleTests
             run.Frames(2);
             Assert.Equal(255, contexts.userState.coin.value);
             Assert.False(contexts.userState.luckyBox.value);
+            // The buttons come in only after the box has opened.
+            run.Frames(120);
+            Assert.False(result.homeBtn.interactable);
+            Assert.True(run.Until(() => result.homeBtn.interactable));
 
             // Retry starts the song again from nothing.
             result.OnRetry();
